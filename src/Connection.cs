@@ -1,0 +1,857 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using System.Net;
+using System.Text;
+
+namespace SNMPDiagWPF
+{
+    /// <summary>
+    /// Builds SNMP GET requests byte by byte in BER, sends each over UDP and decodes the returned
+    /// variable bindings. Decoding state lives in the fields response, datastart and datalength, so
+    /// one instance serves one request at a time.
+    /// </summary>
+    public class Connection
+    {
+        private List<Oid> OidsRequestList = new List<Oid>();
+
+        public int timeoutRecieve = 1000,                   //таймаут получения в ms
+                   Port;
+
+        private IPAddress _host;
+
+        public IPEndPoint iep;
+        public string community;
+
+        public string ReceiveTimeMaxOid { get; set; } = string.Empty;
+
+        private string LastMibString = string.Empty;
+
+        private byte _versionSNMP;
+
+        int datalength, 
+            datastart;
+
+        /// <summary>
+        /// Holds the packet being decoded. SNMPRequest replaces it with each received packet, and
+        /// every Parse* helper reads from here.
+        /// </summary>
+        byte[] response = new byte[1024];
+
+        byte[] mib;
+        string[] mibvals;
+
+        private List<byte> oidVal;
+
+        SocketException se = new SocketException();
+        bool isError;
+
+        /// <summary>
+        /// The endpoint is built once here, so changing Port later does not change where requests
+        /// go. versionSNMP goes into the packet as-is: 0 is SNMPv1, 1 is SNMPv2c.
+        /// </summary>
+        public Connection(IPAddress host, string community = "public", int port = 161, byte versionSNMP = 0)
+        {
+            ReceiveTimeMax = 0;
+            ReceiveTimeMaxOid = "";
+            _host = host;
+            this.community = community;
+            _versionSNMP = versionSNMP;
+            Port = port;
+            iep = new IPEndPoint(_host, Port);
+        }
+
+        #region Формирование списка OID для запроса
+        /// <summary>
+        /// A copy is stored. param is appended to the OID text when the packet is built, e.g. ".0".
+        /// </summary>
+        public void AddOidForRequest(Oid oid, string param = "")
+        {
+            OidsRequestList.Add(new Oid(oid.Name, oid.Value, param));
+        }
+
+        public void AddOidForTableRequest(Oid oid, int tableRowIndex = 0)
+        {
+            // The row index is sent as an OID suffix: Value "1.3.6.1.2.1.1" with row 5 is
+            // requested as "1.3.6.1.2.1.1.5".
+            OidsRequestList.Add(new Oid(oid.Name, oid.Value, "." + tableRowIndex.ToString()));
+        }
+
+        public void ResetOidForRequest()
+        {
+            OidsRequestList.Clear();
+        }
+
+        /// <summary>
+        /// Returns decoded values in request order, or null after a socket error such as a receive
+        /// timeout. The array is shorter than the list when decoding stopped at a malformed packet.
+        /// </summary>
+        public object[] SnmpPacketRequest()
+        {
+            List<SnmpResponse> responses = SNMPRequest(OidsRequestList.ToArray(), "get");
+
+            if (responses == null)
+                return null;
+
+            return responses.Select(x => x.Value).ToArray();
+        }
+
+        public object[] SnmpPacketRequest(Oid[] response)
+        {
+            List<SnmpResponse> responses = SNMPRequest(response, "get");
+
+            if (responses == null)
+                return null;
+
+            return responses.Select(x => x.Value).ToArray();
+        }
+
+        /// <summary>
+        /// Returns null both on a socket error and when nothing could be decoded.
+        /// </summary>
+        public object SnmpPacketRequest(Oid response)
+        {
+            List<SnmpResponse> responses = SNMPRequest(new Oid[] { response }, "get");
+
+            if (responses == null || responses.Count == 0)
+                return null;
+
+            return responses[0].Value;
+        }
+        #endregion
+
+        #region Сервисные функции сетевого протокола
+        //Разбор OID в текстовом представлении, в массив байт 
+        private void ParseOID(string[] oid, ref byte[] mib)
+        {
+            if (oid == null)
+                return;
+
+            int len = oid.Length, 
+                cntLen = len,
+                mibIndex = 0;
+            // A non-numeric arc throws in Convert.ToInt32. The error is swallowed and the resize
+            // is skipped, so mib keeps its full 1024 bytes.
+            try
+            {
+                
+                int num;
+
+                // Arcs 0 and 1 are skipped because AddOidsArray always writes them as the fixed
+                // byte 0x2B (40*1 + 3), so every OID goes out as 1.3.x.
+                for (int i = 2; i < cntLen; i++)
+                {
+                    num = Convert.ToInt32(oid[i]);
+
+                    // Arcs above 127 take several base-128 bytes, with the high bit set on all but
+                    // the last: 2011 = 15*128 + 91 gives 0x8F 0x5B.
+                    if (num > 127)
+                    {
+                        oidVal = new List<byte>();
+                        int tempInt = 0;
+                        oidVal.Add(Convert.ToByte(num & 0xff & (0x7f)));
+
+                        for (int val = num >> 7; val > 0; val >>= 7)
+                        {
+                            tempInt = ((byte)(val & 0xff)) + 0x80;
+                            if (tempInt > 255)
+                            {
+                                oidVal.Add(Convert.ToByte( val));
+                            }
+                            else
+                            {
+                                oidVal.Add(Convert.ToByte(tempInt));
+                            }
+                        }
+
+                        // oidVal holds the groups lowest first, so they are copied in reverse to
+                        // put the most significant group first.
+                        for (int j = 0; j < oidVal.Count; j++)
+                        {
+                            if (mibIndex + j < oidVal.Count -1 - j)
+                                return;
+                            mib[mibIndex + j] = oidVal[oidVal.Count - 1 - j];
+                            len++;
+                        }
+
+                        mibIndex += oidVal.Count;
+                    }
+                    else
+                    {
+                        if (mib.Length < mibIndex)
+                            return;
+                        mib[mibIndex] = Convert.ToByte(num);
+                        mibIndex++;
+                    }
+                }
+                // Trims mib to the bytes written, since AddOidsArray takes the encoded length from
+                // mib.Length.
+                System.Array.Resize(ref mib, mibIndex);
+            }
+            catch
+            {
+
+            }
+
+        }
+        //добавление версии snmp в пакет
+        private byte[] AddSnmpVersion()
+        {
+            // The version is an INTEGER TLV: tag 0x02, length 1, value.
+            return new byte[] { 0x02, 0x01, _versionSNMP };
+        }
+        //Разбор OID в текстовом представлении, в массив байт
+        private byte[] AddOidsArray(string[] mibstring)
+        {
+            var responseList = new List<byte>();
+
+            for (int i = 0; i < mibstring.Length; i++)
+            {
+                mibvals = mibstring[i].Split('.');
+                // A fresh buffer per OID, because ParseOID shrinks it by ref to the encoded size.
+                mib = new byte[1024];
+                ParseOID(mibvals, ref mib);
+                responseList.Add(0x30);
+                // The varbind body is 0x06, length, 0x2B, mib, 0x05 0x00, i.e. mib.Length + 5
+                // bytes; a 6-byte mib gives 11. It is one short-form byte, so it holds only up to
+                // 127.
+                byte mibLen = (byte)(mib.Length + 0x05);
+                responseList.Add(mibLen);
+                responseList.Add(0x06);
+                // +1 counts the 0x2B prefix for arcs 1.3.
+                responseList.Add((byte)(mib.Length + 1));
+                responseList.Add(0x2B);
+                responseList.AddRange(mib);
+                // NULL value, as a GET carries no data.
+                responseList.Add(0x05);
+                responseList.Add(0x00);
+            }
+
+            return responseList.ToArray();
+        }
+        //добавление community в пакет 
+        private byte[] AddSnmpCommunity()
+        {
+            // A single short-form length byte, so the community must be at most 127 bytes. ASCII
+            // keeps one byte per character, matching community.Length.
+            var responseList = new List<byte>
+            {
+                0x04,
+                Convert.ToByte(community.Length)
+            };
+            responseList.AddRange(Encoding.ASCII.GetBytes(community));
+            return responseList.ToArray();
+        }
+        //Добавить id пакета в пакет 
+        private byte[] AddRequestId()
+        {
+            // The request ID is always 0, and replies are not matched by ID.
+            return new byte[] { 0x02, 0x01, 0x00 };
+        }
+        //Добавить статус ошибки в пакет 
+        private byte[] AddErrorStatus()
+        {
+            // error-status and error-index, both INTEGER 0 in a request.
+            return new byte[] { 0x02, 0x01, 0x00, 0x02, 0x01, 0x00 };
+        }
+        //Добавить OIDs в пакет 
+        private byte[] AddPacketOids(string[] mibstring)
+        {
+            byte[] oidsList = AddOidsArray(mibstring);
+
+            var responseList = new List<byte>();
+            // The varbind list length is always in long form: 0x80 plus the count of length bytes,
+            // then those bytes most significant first. 300 bytes gives 0x30 0x82 0x01 0x2C.
+            byte[] oidLengthBytes = BitConverter.GetBytes(oidsList.Length);
+
+            int lastByteIndex = 0;
+
+            // BitConverter gives little-endian bytes on x86 and x64, so the highest non-zero byte
+            // is searched from the end.
+            for (int i = oidLengthBytes.Length - 1; i >= 0 ; i--)
+            {
+                if (oidLengthBytes[i] > 0)
+                {
+                    lastByteIndex = i;
+                    break;
+                }
+            }
+
+            byte mibLen = (byte)(0x80 + lastByteIndex + 1);
+            responseList.Add(0x30);
+            responseList.Add(mibLen);
+
+            bool leadingZeros = true;
+
+            // Only leading zeros are dropped; a length of 256 keeps its inner zero: 0x82 0x01
+            // 0x00.
+            for (int i = oidLengthBytes.Length - 1; i >= 0; i--)
+            {
+                if (oidLengthBytes[i] > 0 || !leadingZeros)
+                {
+                    responseList.Add(oidLengthBytes[i]);
+                    leadingZeros = false;
+                }
+            }
+
+            responseList.AddRange(oidsList);
+            return responseList.ToArray();
+        }
+        //Получить пакет
+        private void GetPacket(string request, string[] mibstring,
+            ref byte[] packetBytes, ref int snmplen)
+        {
+            var snmpCommand = new List<byte>();
+
+            byte[] version  = AddSnmpVersion(),             //Добавляем версию
+                   community = AddSnmpCommunity(),
+                   snmpType = new byte[1];                    //Добавить тип записи
+
+            byte[] PacketData;
+
+            #region Формирование пакета данных
+            // 0xA0 is GetRequest-PDU; any other request text sends 0xA1, GetNextRequest-PDU.
+            snmpType[0] = request.Equals("get") ? (byte)0xA0 : (byte)0xA1;
+            PacketData = AddPacketOids(mibstring);
+            byte[] request_ID = AddRequestId();                     //Добавляем ID запроса
+            byte[] errorStatus = AddErrorStatus();                  //обычно 0 вначале
+
+            // The content of the outer SEQUENCE without the PDU length field; the 1 is the PDU tag
+            // byte.
+            int lenghtAll = version.Length + community.Length + 1 + request_ID.Length + errorStatus.Length + PacketData.Length;
+            byte[] buffer2 = BitConverter.GetBytes(PacketData.Length + request_ID.Length + errorStatus.Length);
+            // Adds the PDU length field: one 0x8n byte plus its non-zero value bytes.
+            byte[] buffer3 = BitConverter.GetBytes(lenghtAll + buffer2.Count(x => x > 0) + 1);
+
+            #endregion
+
+            // Both lengths use the long form 0x80 + n, even where a short form would fit.
+            byte num1 = (byte)(0x80 + buffer3.Count(x => x > 0));
+
+            snmpCommand.Add(0x30);
+            snmpCommand.Add(num1);
+
+            for (int i = buffer3.Length - 1; i >= 0; i--)
+            {
+                if (buffer3[i] > 0)
+                    snmpCommand.Add(buffer3[i]);
+            }
+
+            snmpCommand.AddRange(version);                          //добавляем версию
+            snmpCommand.AddRange(community);                        //добавляем комьюнити
+
+            snmpCommand.Add(snmpType[0]);
+            snmpCommand.Add((byte)(0x80 + (buffer2.Count(x  => x > 0))));
+
+            for (int i = buffer2.Length - 1; i >= 0; i--)
+            {
+                if (buffer2[i] > 0)
+                    snmpCommand.Add(buffer2[i]);
+            }
+
+            snmpCommand.AddRange(request_ID);
+            snmpCommand.AddRange(errorStatus);
+            snmpCommand.AddRange(PacketData);
+           
+            packetBytes = snmpCommand.ToArray();
+
+            snmplen = packetBytes.Length;
+        }
+        #endregion
+        
+        #region Сервисные методы
+        /// <summary>
+        /// Decodes a long-form BER length starting at its 0x80 + n byte: 0x82 0x01 0x2C reads as
+        /// 300. GetLengthAndIndex checks the bounds first.
+        /// </summary>
+        private int GetIntLengthByByte(int currentIndex)
+        {
+            int result = 0,
+                cnt = response[currentIndex] - 128;
+
+            int iteratin = 0;
+            currentIndex++;
+            int tmpIndex = currentIndex;
+
+            while (iteratin < cnt)
+            {
+                result += response[tmpIndex];              
+
+                iteratin++;
+
+                if (iteratin < cnt)
+                    result <<= 8;
+
+                currentIndex++;
+                tmpIndex++;
+            }
+
+            return result;
+        }
+
+        public DateTime TimeStart { get; set; }
+        public DateTime TimeFinish { get; set; }
+        /// <summary>
+        /// TimeStart is reset before every packet's receive, so with several packets this covers
+        /// only the last round trip.
+        /// </summary>
+        public double ReceiveTime { get => (TimeFinish - TimeStart).TotalMilliseconds; }
+        public double ReceiveTimeMax { get; set; }
+        public int DelayTest { get; set; }
+
+        /// <summary>
+        /// Big-endian unsigned value of length bytes. With more than 4 bytes the high ones are
+        /// shifted out of the int.
+        /// </summary>
+        private int GetIntByByte(int currentIndex, int length)
+        {
+            int result = 0;
+            int iteratin = 0;
+            int tmpIndex = currentIndex;
+
+            while (iteratin < length)
+            {
+                result += response[tmpIndex];
+
+                iteratin++;
+
+                if (iteratin < length)
+                    result <<= 8;
+
+                tmpIndex++;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Reads datalength bytes big-endian from datastart and moves datastart past them. Returns
+        /// 0 if the buffer ends first.
+        /// </summary>
+        private uint ByteToLong(bool sign)
+        {
+            uint result = 0;
+
+            bool b1 = response.Length > datastart && response[datastart] > 0x80  ;
+
+            for (int i = datalength - 1; i >= 0; i--)
+            {
+                if (datastart >= response.Length)
+                    return 0;
+
+                result += ((uint)response[datastart++]) << (8 * i);
+            }
+
+            return (uint)((b1 && sign)
+                    ? (result ^ 0xFFFFFFFFFFFFFF00)
+                    : result);
+        }
+
+        /// <summary>
+        /// Signed variant. For values shorter than 4 bytes with the top bit set, the XOR extends
+        /// the sign: 0xFF gives 255 ^ -256 = -1, and 0xFE 0x0C gives 65036 ^ -65536 = -500.
+        /// </summary>
+        private int ByteToInt(bool sign)
+        {
+            int result = 0;
+
+            bool b1 = response.Length > datastart && response[datastart] > 128;
+                                
+            for (int i = datalength - 1; i >= 0; i--)
+            {
+                if (datastart >= response.Length)
+                    return 0;
+
+                result += ((int)response[datastart++]) << (8 * i);
+            }
+            
+            return (b1 && sign && datalength < 4)
+                    ? (result ^ (-1 * (int)Math.Pow(256, datalength)))
+                    : result;
+        }
+
+        /// <summary>
+        /// Encoding.Default is the system ANSI code page. Returns "" when the value would run past
+        /// the buffer. datastart is not advanced.
+        /// </summary>
+        public string ParseStringRequest()
+        {
+            if (response.Length < datastart + datalength)
+                return "";
+
+            return Encoding.Default.GetString(response, datastart, datalength);
+        }
+
+        public int ParseIntegerRequest()
+        {
+            return ByteToInt(true);
+        }
+
+        public long ParseUnsigned32Request()
+        {
+            return ByteToLong(false);
+        }
+
+        /// <summary>
+        /// TimeTicks count hundredths of a second, so *10 gives milliseconds. 8640123 ticks =
+        /// 86401230 ms prints "1д 1,230с"; zero prints "".
+        /// </summary>
+        public string ParseDateTimeRequest()
+        {
+            long result = 0;
+
+            try
+            {
+                result = ByteToLong(false);
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+
+            DateTime fakeDate = new DateTime();
+            DateTime date = fakeDate.AddMilliseconds(result * 10);
+
+            // Days are counted separately because date.Hour wraps at 24.
+            int day = ((int)(result * 10 / (1000 * 60 * 60 * 24)));
+            string sDay = day > 0 ? $"{day}д " : "";
+
+            int hours = date.Hour;
+            int minutes = date.Minute;
+            int seconds = date.Second;
+
+            string sHour = hours > 0 ? $"{hours}ч " : "";
+            string sMin = minutes > 0 ? $"{minutes}м " : "";
+            // The seconds part, milliseconds included, is left out when the whole seconds are
+            // zero.
+            string sSec = seconds > 0 ? $"{seconds},{date.Millisecond}с" : "";
+
+            return sDay + sHour + sMin + sSec;
+        }
+
+        /// <summary>
+        /// Four bytes as dotted decimal, or "" when fewer than four remain. Advances datastart by
+        /// 4.
+        /// </summary>
+        public string ParseIpAddress(bool isPacket)
+        {
+            if (!HasBytes(datastart, 4))
+                return "";
+
+            return $"{response[datastart++]}.{response[datastart++]}.{response[datastart++]}.{response[datastart++]}";
+        }
+
+        private bool HasBytes(int index, int count)
+        {
+            // Written as index <= Length - count so that index + count cannot overflow.
+            return response != null && index >= 0 && count >= 0 && index <= response.Length - count;
+        }
+        #endregion
+
+        #region Сетевой метод
+        //Получить ответ
+        private byte[] GetResponse(string request, List<string> snmpRequest)
+        {
+            int outlen = 0;                                         //длина пакета
+
+            // This local response shadows the field. SNMPRequest copies the returned array into
+            // the field.
+            byte[] packetBytes = new byte[1024],                    //Пакет для отправки
+                   response = new byte[1024];
+            
+            //получаем запрос и его длину(так как это байт-массив, нужно рассчитывать длину)
+            GetPacket(request, snmpRequest.ToArray(), ref packetBytes, ref outlen);
+
+            var s = new Socket(AddressFamily.InterNetwork,          //InterNetwork
+                               SocketType.Dgram,                    //тип сокета-датаграм
+                               ProtocolType.Udp)                    //инициализируем сокет
+            {
+                EnableBroadcast = true
+            };
+
+            // ReceiveFrom throws SocketException after timeoutRecieve ms without a reply, and
+            // SNMPRequest reports it through OnError.
+            s.SetSocketOption(SocketOptionLevel.Socket,
+                              SocketOptionName.ReceiveTimeout,
+                              timeoutRecieve);                      //тайм-аут приема: N мс
+
+            EndPoint Remote = iep;                                  //точка подключения
+
+            s.SendTo(packetBytes, outlen, SocketFlags.None, iep);     //посылка в точку подключения нашего запроса
+            // Taken after SendTo, so ReceiveTime excludes building and sending the packet.
+            TimeStart = DateTime.Now;
+            int received = s.ReceiveFrom(response, SocketFlags.None, ref Remote);
+
+            int increase = 0,                                     //длина ответа SNMP агента
+                temp2 = 0;                                                  //длина заголовка ответа SNMP агента
+
+            #region Определение полной длины ответа (пакета) агента snmp
+            // Total length from the outer SEQUENCE header. Long form 0x82 0x01 0x2C gives increase
+            // 300 and temp2 4, so 304 bytes. Short form 0x2A gives 42 + 2 = 44.
+            if (response[1] >= 128)                                 //если длина кадра snmp агента >127 байт
+            {
+                temp2 = response[1] - 128 + 2;                      //определяем смещение
+                int iterationCount = 2;
+                while (iterationCount < temp2)
+                {
+                    increase += response[iterationCount];           //накапливаем длину из байтов заголовка
+
+                    iterationCount++;                               //cчётчик итераций ++
+                    //проверка на кол- во итераций
+                    if (iterationCount < temp2)
+                    {
+                        increase = increase << 8;
+                    }
+                }
+            }
+            else
+            {
+                increase = (response[1]) + 2;
+            }
+            #endregion
+
+            int packetLength = increase + temp2;
+            // Clamped to what actually arrived, so the array never reaches into the unused tail of
+            // the 1024-byte buffer.
+            if (packetLength < 0 || packetLength > received)
+                packetLength = received;
+
+            Array.Resize(ref response, packetLength);
+
+            return response;
+        }
+
+        //Выполняет функцию GET запроса
+        public List<SnmpPacketResponse> get(string request,
+            Oid[] mibstring)
+        {
+            isError = false;
+
+            List<SnmpPacketResponse> responses = new List<SnmpPacketResponse>();
+
+            List<string> resString = new List<string>();
+
+            // OIDs are sent in packets of Base.MaxOidInPAcket: with 10 per packet, 25 OIDs go as
+            // 10, 10 and 5. An empty array sends nothing and returns an empty list.
+            for (int i = 0; i < mibstring.Length; i++)
+            {
+                var text = mibstring[i];
+                resString.Add(text.Value + text.Param);
+
+                // && binds tighter than ||, so a packet is sent on the last OID or when it is
+                // full.
+                if (i == mibstring.Length - 1
+                    && resString.Count < Base.MaxOidInPAcket ||
+                    resString.Count == Base.MaxOidInPAcket)
+                {
+                    responses.Add(new SnmpPacketResponse(GetResponse(request, resString)));
+                    resString.Clear();
+                }
+            }
+
+            // Set after all packets are received and before any decoding.
+            TimeFinish = DateTime.Now;
+            return responses;
+        }
+
+        public List<SnmpResponse> SNMPRequest(Oid[] mibstring, string request = "get")
+        {
+            try
+            {
+                List<SnmpResponse> snmpRespondList = new List<SnmpResponse>();
+
+                LastMibString = "Is packet";
+
+                List<SnmpPacketResponse> packetBunch = @get(request, mibstring);
+
+                for (int k = 0; k < packetBunch.Count; k++)
+                {
+                    response = packetBunch[k].ResponsePacket;
+
+                    // A missing packet, a one-byte packet or one starting with 0xff ends decoding.
+                    // Values from earlier packets are still returned.
+                    if (response == null || response.Length < 2 || response[0] == 0xff)
+                        return snmpRespondList;
+
+                    // OnGetData is invoked without a null check and only SocketException is
+                    // caught, so a subscriber must exist before requests are made.
+                    OnGetData.Invoke(null, new EventArgs());
+
+                    // Index 1 is the outer SEQUENCE length. It is read only to move the index past
+                    // it.
+                    int iteratorResponse = 1; //Счетчик индекса конкретного типа объекта
+                                              //после инициализации, iteratorResponse будет указывать на первый элемент объекта SEQUENCE в Type Length Value
+                    GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем длину
+
+                    iteratorResponse++;                                             //Тип версии - 0x02
+                    if (!HasBytes(iteratorResponse, 1))
+                        return snmpRespondList;
+                    byte versionLength = response[iteratorResponse++];              //Длина версии
+
+                    if (!HasBytes(iteratorResponse, versionLength))
+                        return snmpRespondList;
+                    // The version is read and discarded, as is the community below. Neither is
+                    // compared with what was sent.
+                    GetIntByByte(iteratorResponse++, versionLength);                //Версия, получаем значение и переходим к следующему элементу
+
+                    iteratorResponse++;                                             //Тип community - 0x04
+                    if (!HasBytes(iteratorResponse, 1))
+                        return snmpRespondList;
+                    byte communityLength = response[iteratorResponse++];            //Длина community
+                    if (!HasBytes(iteratorResponse, communityLength))
+                        return snmpRespondList;
+                    Encoding.UTF8.GetString(response, iteratorResponse, communityLength);
+                    iteratorResponse += communityLength;
+
+                    iteratorResponse++;                                             //Тип ответа (PDU)
+                    GetLengthAndIndex(iteratorResponse, out iteratorResponse);      //Длина PDU
+                    iteratorResponse++;                                             //Тип id запроса - 0x02
+                    if (!HasBytes(iteratorResponse, 1))
+                        return snmpRespondList;
+                    byte requestIdLength = response[iteratorResponse++];            //Длина id запроса
+
+                    if (!HasBytes(iteratorResponse, requestIdLength))
+                        return snmpRespondList;
+                    GetIntByByte(iteratorResponse, requestIdLength);                //Id запроса
+                    iteratorResponse += requestIdLength;
+
+                    // error-status and error-index are taken as two 3-byte INTEGERs and are not
+                    // inspected, so an error reply still has its varbinds decoded.
+                    iteratorResponse += 6;                                          //Error status и error index - не обрабатываем
+
+                    if (!HasBytes(iteratorResponse, 1) || response[iteratorResponse++] != 0x30)//Проверка типа списка переменных, 0x30 - SEQUENCE
+                    {
+                        return snmpRespondList;
+                    }
+                    else
+                    {
+                        // The loop is left at the break once iteratorResponse reaches the end of
+                        // the packet, or through a failed check.
+                        int cycleCount = GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем оставшуюся длину объекта в пакете
+                        for (int i = iteratorResponse; i < iteratorResponse + cycleCount; i++)
+                        {
+                            int tmpIndex = iteratorResponse;
+                            if (response.Length == tmpIndex) break;
+                            if (!HasBytes(tmpIndex, 1) || response[tmpIndex++] != 0x30) //Проверка типа объекта - 0x30 - SEQUENCE
+                                return snmpRespondList;
+
+                            int len = GetLengthAndIndex(tmpIndex, out tmpIndex);
+
+                            if (!HasBytes(tmpIndex, 2) || response[tmpIndex++] != 0x06)   //Check MibType - 0x06 - объект
+                                return snmpRespondList;
+
+                            byte mibLength = response[tmpIndex++]; //Длина объекта
+                            // +2 covers the type and length bytes of the value.
+                            if (!HasBytes(tmpIndex, mibLength + 2))
+                                return snmpRespondList;
+                            byte[] mibBytes = new byte[mibLength]; //Массив для MIB объекта
+                            Array.Copy(response, tmpIndex, mibBytes, 0, mibLength); //Заполняем массив mibBytes значениями MIB объекта
+                            tmpIndex += mibLength;              //Смещаем индекс на блок после окончания MIB
+
+                            //для определения типа объекта
+                            byte valueType = response[tmpIndex++];              //Speficic bype - Тип значения
+
+                            tmpIndex++;                         //Длина значения
+
+                            datastart = tmpIndex++;                   //началась дата
+                            // The value length is read as a single short-form byte.
+                            datalength = response[datastart - 1];    //длина оставшихся данных
+                            if (!HasBytes(datastart, datalength))
+                                return snmpRespondList;
+                            object readResult = "";
+
+                            // Unknown value types yield null, which is still added so positions
+                            // stay aligned with the request.
+                            readResult = GetSnmpValue(valueType);
+
+                            // Assumes a two-byte varbind header: 0x30 and a short length.
+                            iteratorResponse += len + 2;        //переход к след. объекту
+
+                            snmpRespondList.Add(new SnmpResponse(readResult));
+                        }
+                    }
+                }
+
+                return snmpRespondList;
+            }
+            catch (SocketException se)
+            {
+                // Any socket error, including a receive timeout, drops the values already decoded,
+                // and the method returns null.
+                OnError(se, null);
+            }
+
+            return null;
+        }
+
+        private object GetSnmpValue(byte snmpValueType)
+        {
+            // 0x02 INTEGER, 0x04 OCTET STRING, 0x40 IpAddress, 0x41 Counter32, 0x43 TimeTicks.
+            // 0x05 NULL has length 0 and reads as 0. Other types, such as Gauge32 (0x42), give
+            // null.
+            switch (snmpValueType)
+            {
+                case 0x02:
+                case 0x05:
+                    return ParseIntegerRequest();
+                case 0x04:
+                    return ParseStringRequest();
+                case 0x41:
+                    return ParseUnsigned32Request();
+                case 0x40:
+                    return ParseIpAddress(true);
+                case 0x43:
+                    return ParseDateTimeRequest();
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Returns the BER length at index and sets tempIndex past the length field. When bytes are
+        /// missing it returns 0 with tempIndex at the end, which stops the caller's checks.
+        /// </summary>
+        private int GetLengthAndIndex(int index, out int tempIndex)
+        {
+            int length  =   0;
+            tempIndex = index;
+
+            if (!HasBytes(index, 1))
+            {
+                tempIndex = response.Length;
+                return 0;
+            }
+
+            if (response[index] > 0x80)
+            {
+                if (!HasBytes(index + 1, response[index] - 0x80))
+                {
+                    tempIndex = response.Length;
+                    return 0;
+                }
+
+                length = GetIntLengthByByte(index);
+                tempIndex = tempIndex + ((response[index] - 0x80) + 1);
+            }
+            else
+            {
+                length = response[index];
+                tempIndex += 1;
+            }
+
+            return length;
+        }
+
+        #endregion
+
+        #region Events
+
+        public event ViewModel.EventMethod OnError;
+        public event ViewModel.EventMethod OnGetData;
+        public event ViewModel.EventMethod OnReceiveData;
+        public event ViewModel.EventMethod OnReceiveValidData;
+
+        #endregion
+    }
+}

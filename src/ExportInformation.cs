@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Windows;
+using Microsoft.Win32;
+using SNMPDiagWPF.Properties;
+
+
+namespace SNMPDiagWPF
+{
+    public static class ExportInformation
+    {
+        public static object AllTabsItems;
+
+        public static void ExportAllParam(ViewModel model)
+        {
+            try
+            {
+                SnmpReport snmpReport = new SnmpReport();
+                snmpReport.Init(model);
+                snmpReport.Create();
+                SaveFileDialog sv = new SaveFileDialog
+                {
+                    Filter = "RichTextFormat|*.rtf",
+                    Title = "Save report",
+                    FileName = "Report " + CommonInfo.FullName.Replace("?", "serial number not set") + "-" + DateTime.Now.ToString("dd.MM.yyyy HH.mm.ss"),
+                    AddExtension = true
+                };
+                sv.ShowDialog();
+                snmpReport.SaveRtf(sv.FileName);
+            }
+            catch (Exception)
+            {
+                // Any failure while building or saving is swallowed. Only device id 34 gets a
+                // message.
+                if (CommonInfo.DevId.Equals(34))
+                    MessageBox.Show(Localization.EcitReportSaveMessage);
+            }
+        }
+    }
+}
