@@ -1,10 +1,8 @@
 namespace SNMPDiagWPF
 {
-    using Enumerations;
-    using Es.Common;
     using GMap.NET;
-    using GMap.NET.MapProviders;
     using Properties;
+    using Localization = Properties.Localization;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -2763,8 +2761,8 @@ namespace SNMPDiagWPF
             // GetSynh is handed Base.ExpandSynh, the static property, not this method's parameter
             // of the same name.
             GetSynh(Base.ExpandSynh);
-            // Reserve status is read only for DevType.Encs35, and only while ExpandCommon is set.
-            if (CommonInfo.DevId.Equals((int)DevType.Encs35))
+            // Reserve status is read only for DeviceID.encs3mEX, and only while ExpandCommon is set.
+            if (CommonInfo.DevId.Equals((int)DeviceID.encs3mEX))
             {
                 GetReserveStatus();
             }
@@ -2794,7 +2792,7 @@ namespace SNMPDiagWPF
         {
             if (ExpandCommon)
             {
-                var val = conn.SnmpPacketRequest(OidENCS.oid_ENCS3mEX_DiagStateEnks);
+                var val = conn.SnmpPacketRequest(new[] { OidENCS.oid_ENCS3mEX_DiagStateEnks });
                 if (val.Length < 1)
                 {
                     return;
@@ -3222,15 +3220,15 @@ namespace SNMPDiagWPF
                         GetTime();
                         break;
 
-                    case (int)DevType.Encm:
+                    case (int)DeviceID.encm3:
                         SynchEncm();
                         break;
 
-                    case (int)DevType.Encs35:
+                    case (int)DeviceID.encs3mEX:
                         SynhOther();
                         GetTime();
                         break;
-                    case (int)DevType.EncsBKV:
+                    case (int)DeviceID.encsBkv:
                         SynhEncsBkv();
                         GetTime();
                         break;

@@ -1,9 +1,7 @@
-using Es.Common;
 using System.Linq;
 using System.Windows;
 using System;
 
-using SNMP_NMS;
 
 namespace SNMPDiagWPF
 {

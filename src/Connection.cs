@@ -97,7 +97,7 @@ namespace SNMPDiagWPF
             return responses.Select(x => x.Value).ToArray();
         }
 
-        public object[] SnmpPacketRequest(Oid[] response)
+        public object[] SnmpPacketRequest(params Oid[] response)
         {
             List<SnmpResponse> responses = SNMPRequest(response, "get");
 
@@ -299,7 +299,7 @@ namespace SNMPDiagWPF
             return responseList.ToArray();
         }
         //Получить пакет
-        private void GetPacket(string request, string[] mibstring,
+        internal void GetPacket(string request, string[] mibstring,
             ref byte[] packetBytes, ref int snmplen)
         {
             var snmpCommand = new List<byte>();
@@ -659,121 +659,7 @@ namespace SNMPDiagWPF
         {
             try
             {
-                List<SnmpResponse> snmpRespondList = new List<SnmpResponse>();
-
-                LastMibString = "Is packet";
-
-                List<SnmpPacketResponse> packetBunch = @get(request, mibstring);
-
-                for (int k = 0; k < packetBunch.Count; k++)
-                {
-                    response = packetBunch[k].ResponsePacket;
-
-                    // A missing packet, a one-byte packet or one starting with 0xff ends decoding.
-                    // Values from earlier packets are still returned.
-                    if (response == null || response.Length < 2 || response[0] == 0xff)
-                        return snmpRespondList;
-
-                    // OnGetData is invoked without a null check and only SocketException is
-                    // caught, so a subscriber must exist before requests are made.
-                    OnGetData.Invoke(null, new EventArgs());
-
-                    // Index 1 is the outer SEQUENCE length. It is read only to move the index past
-                    // it.
-                    int iteratorResponse = 1; //Счетчик индекса конкретного типа объекта
-                                              //после инициализации, iteratorResponse будет указывать на первый элемент объекта SEQUENCE в Type Length Value
-                    GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем длину
-
-                    iteratorResponse++;                                             //Тип версии - 0x02
-                    if (!HasBytes(iteratorResponse, 1))
-                        return snmpRespondList;
-                    byte versionLength = response[iteratorResponse++];              //Длина версии
-
-                    if (!HasBytes(iteratorResponse, versionLength))
-                        return snmpRespondList;
-                    // The version is read and discarded, as is the community below. Neither is
-                    // compared with what was sent.
-                    GetIntByByte(iteratorResponse++, versionLength);                //Версия, получаем значение и переходим к следующему элементу
-
-                    iteratorResponse++;                                             //Тип community - 0x04
-                    if (!HasBytes(iteratorResponse, 1))
-                        return snmpRespondList;
-                    byte communityLength = response[iteratorResponse++];            //Длина community
-                    if (!HasBytes(iteratorResponse, communityLength))
-                        return snmpRespondList;
-                    Encoding.UTF8.GetString(response, iteratorResponse, communityLength);
-                    iteratorResponse += communityLength;
-
-                    iteratorResponse++;                                             //Тип ответа (PDU)
-                    GetLengthAndIndex(iteratorResponse, out iteratorResponse);      //Длина PDU
-                    iteratorResponse++;                                             //Тип id запроса - 0x02
-                    if (!HasBytes(iteratorResponse, 1))
-                        return snmpRespondList;
-                    byte requestIdLength = response[iteratorResponse++];            //Длина id запроса
-
-                    if (!HasBytes(iteratorResponse, requestIdLength))
-                        return snmpRespondList;
-                    GetIntByByte(iteratorResponse, requestIdLength);                //Id запроса
-                    iteratorResponse += requestIdLength;
-
-                    // error-status and error-index are taken as two 3-byte INTEGERs and are not
-                    // inspected, so an error reply still has its varbinds decoded.
-                    iteratorResponse += 6;                                          //Error status и error index - не обрабатываем
-
-                    if (!HasBytes(iteratorResponse, 1) || response[iteratorResponse++] != 0x30)//Проверка типа списка переменных, 0x30 - SEQUENCE
-                    {
-                        return snmpRespondList;
-                    }
-                    else
-                    {
-                        // The loop is left at the break once iteratorResponse reaches the end of
-                        // the packet, or through a failed check.
-                        int cycleCount = GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем оставшуюся длину объекта в пакете
-                        for (int i = iteratorResponse; i < iteratorResponse + cycleCount; i++)
-                        {
-                            int tmpIndex = iteratorResponse;
-                            if (response.Length == tmpIndex) break;
-                            if (!HasBytes(tmpIndex, 1) || response[tmpIndex++] != 0x30) //Проверка типа объекта - 0x30 - SEQUENCE
-                                return snmpRespondList;
-
-                            int len = GetLengthAndIndex(tmpIndex, out tmpIndex);
-
-                            if (!HasBytes(tmpIndex, 2) || response[tmpIndex++] != 0x06)   //Check MibType - 0x06 - объект
-                                return snmpRespondList;
-
-                            byte mibLength = response[tmpIndex++]; //Длина объекта
-                            // +2 covers the type and length bytes of the value.
-                            if (!HasBytes(tmpIndex, mibLength + 2))
-                                return snmpRespondList;
-                            byte[] mibBytes = new byte[mibLength]; //Массив для MIB объекта
-                            Array.Copy(response, tmpIndex, mibBytes, 0, mibLength); //Заполняем массив mibBytes значениями MIB объекта
-                            tmpIndex += mibLength;              //Смещаем индекс на блок после окончания MIB
-
-                            //для определения типа объекта
-                            byte valueType = response[tmpIndex++];              //Speficic bype - Тип значения
-
-                            tmpIndex++;                         //Длина значения
-
-                            datastart = tmpIndex++;                   //началась дата
-                            // The value length is read as a single short-form byte.
-                            datalength = response[datastart - 1];    //длина оставшихся данных
-                            if (!HasBytes(datastart, datalength))
-                                return snmpRespondList;
-                            object readResult = "";
-
-                            // Unknown value types yield null, which is still added so positions
-                            // stay aligned with the request.
-                            readResult = GetSnmpValue(valueType);
-
-                            // Assumes a two-byte varbind header: 0x30 and a short length.
-                            iteratorResponse += len + 2;        //переход к след. объекту
-
-                            snmpRespondList.Add(new SnmpResponse(readResult));
-                        }
-                    }
-                }
-
-                return snmpRespondList;
+                return Decode(@get(request, mibstring));
             }
             catch (SocketException se)
             {
@@ -783,6 +669,126 @@ namespace SNMPDiagWPF
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Decodes the varbind values of the given reply packets, in order.
+        /// </summary>
+        public List<SnmpResponse> Decode(List<SnmpPacketResponse> packetBunch)
+        {
+            List<SnmpResponse> snmpRespondList = new List<SnmpResponse>();
+
+            LastMibString = "Is packet";
+
+            for (int k = 0; k < packetBunch.Count; k++)
+            {
+                response = packetBunch[k].ResponsePacket;
+
+                // A missing packet, a one-byte packet or one starting with 0xff ends decoding.
+                // Values from earlier packets are still returned.
+                if (response == null || response.Length < 2 || response[0] == 0xff)
+                    return snmpRespondList;
+
+                // OnGetData is invoked without a null check and only SocketException is
+                // caught, so a subscriber must exist before requests are made.
+                OnGetData.Invoke(null, new EventArgs());
+
+                // Index 1 is the outer SEQUENCE length. It is read only to move the index past
+                // it.
+                int iteratorResponse = 1; //Счетчик индекса конкретного типа объекта
+                                          //после инициализации, iteratorResponse будет указывать на первый элемент объекта SEQUENCE в Type Length Value
+                GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем длину
+
+                iteratorResponse++;                                             //Тип версии - 0x02
+                if (!HasBytes(iteratorResponse, 1))
+                    return snmpRespondList;
+                byte versionLength = response[iteratorResponse++];              //Длина версии
+
+                if (!HasBytes(iteratorResponse, versionLength))
+                    return snmpRespondList;
+                // The version is read and discarded, as is the community below. Neither is
+                // compared with what was sent.
+                GetIntByByte(iteratorResponse++, versionLength);                //Версия, получаем значение и переходим к следующему элементу
+
+                iteratorResponse++;                                             //Тип community - 0x04
+                if (!HasBytes(iteratorResponse, 1))
+                    return snmpRespondList;
+                byte communityLength = response[iteratorResponse++];            //Длина community
+                if (!HasBytes(iteratorResponse, communityLength))
+                    return snmpRespondList;
+                Encoding.UTF8.GetString(response, iteratorResponse, communityLength);
+                iteratorResponse += communityLength;
+
+                iteratorResponse++;                                             //Тип ответа (PDU)
+                GetLengthAndIndex(iteratorResponse, out iteratorResponse);      //Длина PDU
+                iteratorResponse++;                                             //Тип id запроса - 0x02
+                if (!HasBytes(iteratorResponse, 1))
+                    return snmpRespondList;
+                byte requestIdLength = response[iteratorResponse++];            //Длина id запроса
+
+                if (!HasBytes(iteratorResponse, requestIdLength))
+                    return snmpRespondList;
+                GetIntByByte(iteratorResponse, requestIdLength);                //Id запроса
+                iteratorResponse += requestIdLength;
+
+                // error-status and error-index are taken as two 3-byte INTEGERs and are not
+                // inspected, so an error reply still has its varbinds decoded.
+                iteratorResponse += 6;                                          //Error status и error index - не обрабатываем
+
+                if (!HasBytes(iteratorResponse, 1) || response[iteratorResponse++] != 0x30)//Проверка типа списка переменных, 0x30 - SEQUENCE
+                {
+                    return snmpRespondList;
+                }
+                else
+                {
+                    // The loop is left at the break once iteratorResponse reaches the end of
+                    // the packet, or through a failed check.
+                    int cycleCount = GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем оставшуюся длину объекта в пакете
+                    for (int i = iteratorResponse; i < iteratorResponse + cycleCount; i++)
+                    {
+                        int tmpIndex = iteratorResponse;
+                        if (response.Length == tmpIndex) break;
+                        if (!HasBytes(tmpIndex, 1) || response[tmpIndex++] != 0x30) //Проверка типа объекта - 0x30 - SEQUENCE
+                            return snmpRespondList;
+
+                        int len = GetLengthAndIndex(tmpIndex, out tmpIndex);
+
+                        if (!HasBytes(tmpIndex, 2) || response[tmpIndex++] != 0x06)   //Check MibType - 0x06 - объект
+                            return snmpRespondList;
+
+                        byte mibLength = response[tmpIndex++]; //Длина объекта
+                        // +2 covers the type and length bytes of the value.
+                        if (!HasBytes(tmpIndex, mibLength + 2))
+                            return snmpRespondList;
+                        byte[] mibBytes = new byte[mibLength]; //Массив для MIB объекта
+                        Array.Copy(response, tmpIndex, mibBytes, 0, mibLength); //Заполняем массив mibBytes значениями MIB объекта
+                        tmpIndex += mibLength;              //Смещаем индекс на блок после окончания MIB
+
+                        //для определения типа объекта
+                        byte valueType = response[tmpIndex++];              //Speficic bype - Тип значения
+
+                        tmpIndex++;                         //Длина значения
+
+                        datastart = tmpIndex++;                   //началась дата
+                        // The value length is read as a single short-form byte.
+                        datalength = response[datastart - 1];    //длина оставшихся данных
+                        if (!HasBytes(datastart, datalength))
+                            return snmpRespondList;
+                        object readResult = "";
+
+                        // Unknown value types yield null, which is still added so positions
+                        // stay aligned with the request.
+                        readResult = GetSnmpValue(valueType);
+
+                        // Assumes a two-byte varbind header: 0x30 and a short length.
+                        iteratorResponse += len + 2;        //переход к след. объекту
+
+                        snmpRespondList.Add(new SnmpResponse(readResult));
+                    }
+                }
+            }
+
+            return snmpRespondList;
         }
 
         private object GetSnmpValue(byte snmpValueType)

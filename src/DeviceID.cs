@@ -15,31 +15,31 @@ public enum DeviceID
     ecit = 34,
 }
 /// <summary>
-/// Numbered from zero without gaps.
+/// Tab names, in tab order: the n-th constant names the n-th tab.
 /// </summary>
-public enum tbNames
+public static class tbNames
 {
-    iftab = 0,
-    chnltab = 1,
-    gsmencm = 2,
-    gpstab = 3,
-    maptab = 4,
-    enmutab = 5,
-    eniptab = 6,
-    tcptabletab = 7,
-    diagpmu = 8,
-    filterpmu = 9,
-    meas = 10,
-    diagencsbkv = 11,
-    ptpgnss = 12,
-    quarz = 13,
-    archive61850 = 14,
-    rstp = 15,
-    gsmencs = 16,
-    tcoprosa = 17,
-    tctable = 18,
-    titable = 19,
-    ecittctable = 20,
-    ecitstattable = 21,
-    ecitstatmeastable = 22,
+    public const string iftab = "iftab";
+    public const string chnltab = "chnltab";
+    public const string gsmencm = "gsmencm";
+    public const string gpstab = "gpstab";
+    public const string maptab = "maptab";
+    public const string enmutab = "enmutab";
+    public const string eniptab = "eniptab";
+    public const string tcptabletab = "tcptabletab";
+    public const string diagpmu = "diagpmu";
+    public const string filterpmu = "filterpmu";
+    public const string meas = "meas";
+    public const string diagencsbkv = "diagencsbkv";
+    public const string ptpgnss = "ptpgnss";
+    public const string quarz = "quarz";
+    public const string archive61850 = "archive61850";
+    public const string rstp = "rstp";
+    public const string gsmencs = "gsmencs";
+    public const string tcoprosa = "tcoprosa";
+    public const string tctable = "tctable";
+    public const string titable = "titable";
+    public const string ecittctable = "ecittctable";
+    public const string ecitstattable = "ecitstattable";
+    public const string ecitstatmeastable = "ecitstatmeastable";
 }

@@ -3,13 +3,14 @@ using System.IO;
 using System.Windows;
 using Microsoft.Win32;
 using SNMPDiagWPF.Properties;
+using Localization = SNMPDiagWPF.Properties.Localization;
 
 
 namespace SNMPDiagWPF
 {
     public static class ExportInformation
     {
-        public static object AllTabsItems;
+        public static System.Windows.Controls.ItemCollection AllTabsItems;
 
         public static void ExportAllParam(ViewModel model)
         {

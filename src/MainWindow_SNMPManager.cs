@@ -1,11 +1,8 @@
-using Es.Common;
-using Es.Devices.Common;
-using Es.Devices.Common.DeviceInfo;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using SNMP.manager;
 using SNMPDiagWPF.Properties;
+using Localization = SNMPDiagWPF.Properties.Localization;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using Es.Common;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -6,7 +5,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using SNMP_NMS;
 
 namespace SNMPDiagWPF
 {

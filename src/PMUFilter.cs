@@ -1,5 +1,3 @@
-using Es.Common;
-using Es.Devices.Common.Devices.iPPCE;
 
 namespace SNMPDiagWPF
 {

@@ -1,5 +1,3 @@
-using Es.Common;
-using Es.Devices.Common.Devices.iPPCE;
 using System;
 using System.Linq;
 

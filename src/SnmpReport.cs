@@ -1229,10 +1229,10 @@ namespace SNMPDiagWPF
                             // The raw number is shown first, followed by its converted form in
                             // parentheses. The cast to uint runs in C#'s default unchecked
                             // context, so a value outside the uint range is not rejected here.
-                            row = CreateRow($@"SnmpSecondUTCsec", $"{EncsBkv.DebugSnmpSecondUTCsec}" + $" ({SolvoZa.UnixTime.GetDateTime((uint)EncsBkv.DebugSnmpSecondUTCsec)})");
+                            row = CreateRow($@"SnmpSecondUTCsec", $"{EncsBkv.DebugSnmpSecondUTCsec}" + $" ({Parser.UnixTimeToDateTime(EncsBkv.DebugSnmpSecondUTCsec)})");
                             currentRowGroup.Rows.Add(row);
 
-                            row = CreateRow($@"SnmpLocalSecond", $"{EncsBkv.DebugSnmpLocalSecond}" + $" ({SolvoZa.UnixTime.GetDateTime((uint)EncsBkv.DebugSnmpLocalSecond)})");
+                            row = CreateRow($@"SnmpLocalSecond", $"{EncsBkv.DebugSnmpLocalSecond}" + $" ({Parser.UnixTimeToDateTime(EncsBkv.DebugSnmpLocalSecond)})");
                             currentRowGroup.Rows.Add(row);
 
                             row = CreateRow($@"SnmpTSIPstatisticSecTSIPkadr", $@"{EncsBkv.DebugSnmpTSIPstatisticSecTSIPkadr}");

@@ -17,6 +17,7 @@ using System.Threading;
 using System.Windows.Input;
 using System.Threading.Tasks;
 using SNMPDiagWPF.Properties;
+using Localization = SNMPDiagWPF.Properties.Localization;
 using System.Windows.Media.Imaging;
 
 namespace SNMPDiagWPF
@@ -1904,7 +1905,7 @@ namespace SNMPDiagWPF
 
             DATETIMESYNCH = false;
 
-            OnPropertyChanged(nameof(CommonExpanderName));
+            OnPropertyChanged(nameof(Base.CommonExpanderName));
         }
 
         #endregion

@@ -1,4 +1,3 @@
-using Es.Common;
 using SNMPDiagWPF;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Messaging;

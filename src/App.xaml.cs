@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SNMPDiagWPF
+{
+    public partial class App : Application
+    {
+    }
+}
