@@ -886,7 +886,7 @@ namespace SNMPDiagWPF
                 }
             }
 
-            OnStaticPropertyChanged("EnmuADevice");
+            EnmuADevice.OnStaticPropertyChanged();
             OnGetFullData(null, null);
         }
 
@@ -906,7 +906,7 @@ namespace SNMPDiagWPF
             GetPtpNonQualifiedTable();
             GetPtpPdelReqTable();
 
-            OnStaticPropertyChanged("EnmuADevice");
+            EnmuADevice.OnStaticPropertyChanged();
             OnGetFullData(null, null);
         }
 
@@ -1964,15 +1964,15 @@ namespace SNMPDiagWPF
             // gone after the first success.
             if (tables.Length == lanCount * 6)
             {
-                RstpTableDiag.Clear();
+                dispatcher.Invoke(() => RstpTableDiag.Clear());
                 for (int i = 0; i < 4; i++)
                 {
                     if (i < lanCount)
                     {
-                        RstpTableDiag.Add(new RstpTable(int.Parse(tables[i * 6].ToString()),
+                        dispatcher.Invoke(() => RstpTableDiag.Add(new RstpTable(int.Parse(tables[i * 6].ToString()),
                             tables[i * 6 + 1].ToString(), tables[i * 6 + 2].ToString(),
                             tables[i * 6 + 3].ToString(), tables[i * 6 + 4].ToString(),
-                            tables[i * 6 + 5].ToString()));
+                            tables[i * 6 + 5].ToString())));
                     }
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 
 namespace SNMPDiagWPF
 {
@@ -62,6 +63,16 @@ namespace SNMPDiagWPF
         public static ObservableCollection<PtpNonQualifiedTable> ptpNonQualifiedTable { get; } = new ObservableCollection<PtpNonQualifiedTable>();
 
         public static string GrandmasterClockClass { get; set; }
+
+        /// <summary>
+        /// Raised with an empty name after each read, so that every bound member is read again.
+        /// </summary>
+        public static event EventHandler<PropertyChangedEventArgs> StaticPropertyChanged;
+
+        public static void OnStaticPropertyChanged()
+        {
+            StaticPropertyChanged?.Invoke(null, new PropertyChangedEventArgs(string.Empty));
+        }
 
         /// <summary>
         /// grandmasterClockQuality.clockAccuracy of the Announce message, in hex as the standard
