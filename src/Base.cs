@@ -752,6 +752,8 @@ namespace SNMPDiagWPF
 
             EncsBkv.IndexDeltaGPSPTP = (int)res[0];
             EncsBkv.CurrentDeltaGPSPTP = (int)res[1];
+            if (Math.Abs(EncsBkv.CurrentDeltaGPSPTP) > EncsBkv.CurrentDeltaGpsPtpLimit)
+                EncsBkv.GpsPtpLimitList.Add(new GpsPtpLimitItem(DateTime.Now, EncsBkv.CurrentDeltaGPSPTP));
 
             if (EncsBkv.LastValue != 0)
             {

@@ -646,6 +646,16 @@ namespace SNMPDiagWPF
                     resString.Count == Base.MaxOidInPAcket)
                 {
                     responses.Add(new SnmpPacketResponse(GetResponse(request, resString)));
+                    // Each OID of the packet is reported with the time the packet took, and the
+                    // slowest packet so far is kept by its first OID.
+                    TimeFinish = DateTime.Now;
+                    if (ReceiveTime > ReceiveTimeMax)
+                    {
+                        ReceiveTimeMax = ReceiveTime;
+                        ReceiveTimeMaxOid = resString[0];
+                    }
+                    for (int j = i + 1 - resString.Count; j <= i; j++)
+                        OnReceiveData?.Invoke(new Status(mibstring[j], ReceiveTime), null);
                     resString.Clear();
                 }
             }

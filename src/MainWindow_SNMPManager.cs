@@ -939,15 +939,19 @@ namespace SNMPDiagWPF
             TimeOutText.Text = Setting.TimeOut.ToString();
             DelayText.Text = Setting.Delay.ToString();
             RespTimeOutText.Text = Setting.RespTimeOut.ToString();
+            MaxOidInPacket.Text = Base.MaxOidInPAcket.ToString();
+            Community.Text = Base.Community;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             // int.Parse throws unless each box holds an integer. Fields assigned before a throwing
-            // one stay changed on Setting, and Save runs only after all three parse.
+            // one stay changed on Setting, and Save runs only after all four parse.
             Setting.TimeOut = int.Parse(TimeOutText.Text);
             Setting.Delay = int.Parse(DelayText.Text);
             Setting.RespTimeOut = int.Parse(RespTimeOutText.Text);
+            Base.MaxOidInPAcket = int.Parse(MaxOidInPacket.Text);
+            Base.Community = Community.Text;
             new SettingSaveLoad(Setting).Save();
             this.Close();
         }

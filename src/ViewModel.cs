@@ -256,6 +256,7 @@ namespace SNMPDiagWPF
             Base.OnStartGetFullData += StartGetFullData;
             conn.OnError += OnError;
             conn.OnGetData += GetData;
+            conn.OnReceiveData += ReceiveData;
             Base.OnGraphData += PaintGraph;
             OnFinishGetFullData += FinishGetFullData;
         }
