@@ -320,34 +320,32 @@ namespace SNMPDiagWPF
             // The content of the outer SEQUENCE without the PDU length field; the 1 is the PDU tag
             // byte.
             int lenghtAll = version.Length + community.Length + 1 + request_ID.Length + errorStatus.Length + PacketData.Length;
-            byte[] buffer2 = BitConverter.GetBytes(PacketData.Length + request_ID.Length + errorStatus.Length);
-            // Adds the PDU length field: one 0x8n byte plus its non-zero value bytes.
-            byte[] buffer3 = BitConverter.GetBytes(lenghtAll + buffer2.Count(x => x > 0) + 1);
+            byte[] buffer2 = LengthBytes(PacketData.Length + request_ID.Length + errorStatus.Length);
+            // Adds the PDU length field: one 0x8n byte plus its value bytes.
+            byte[] buffer3 = LengthBytes(lenghtAll + buffer2.Length + 1);
 
             #endregion
 
             // Both lengths use the long form 0x80 + n, even where a short form would fit.
-            byte num1 = (byte)(0x80 + buffer3.Count(x => x > 0));
+            byte num1 = (byte)(0x80 + buffer3.Length);
 
             snmpCommand.Add(0x30);
             snmpCommand.Add(num1);
 
             for (int i = buffer3.Length - 1; i >= 0; i--)
             {
-                if (buffer3[i] > 0)
-                    snmpCommand.Add(buffer3[i]);
+                snmpCommand.Add(buffer3[i]);
             }
 
             snmpCommand.AddRange(version);                          //добавляем версию
             snmpCommand.AddRange(community);                        //добавляем комьюнити
 
             snmpCommand.Add(snmpType[0]);
-            snmpCommand.Add((byte)(0x80 + (buffer2.Count(x  => x > 0))));
+            snmpCommand.Add((byte)(0x80 + buffer2.Length));
 
             for (int i = buffer2.Length - 1; i >= 0; i--)
             {
-                if (buffer2[i] > 0)
-                    snmpCommand.Add(buffer2[i]);
+                snmpCommand.Add(buffer2[i]);
             }
 
             snmpCommand.AddRange(request_ID);
@@ -357,6 +355,15 @@ namespace SNMPDiagWPF
             packetBytes = snmpCommand.ToArray();
 
             snmplen = packetBytes.Length;
+        }
+
+        /// <summary>
+        /// The value bytes of a long-form BER length, least significant first, without the leading
+        /// zero bytes: 256 gives 0x00 0x01.
+        /// </summary>
+        private static byte[] LengthBytes(int length)
+        {
+            return BitConverter.GetBytes(length).Take(length > 0xFFFFFF ? 4 : length > 0xFFFF ? 3 : length > 0xFF ? 2 : 1).ToArray();
         }
         #endregion
         
@@ -456,7 +463,7 @@ namespace SNMPDiagWPF
         {
             int result = 0;
 
-            bool b1 = response.Length > datastart && response[datastart] > 128;
+            bool b1 = response.Length > datastart && response[datastart] >= 128;
                                 
             for (int i = datalength - 1; i >= 0; i--)
             {
