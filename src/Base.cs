@@ -1962,8 +1962,8 @@ namespace SNMPDiagWPF
             }
             object[] tables = conn.SnmpPacketRequest();
             // Replaced only on a complete reply of 6 values per LAN, 12 for 2 LANs; otherwise the
-            // previous rows stay. Only lanCount rows are added back, so the -1 placeholders are
-            // gone after the first success.
+            // previous rows stay. The ports past lanCount get -1 placeholders again, so the table
+            // keeps the four rows the report reads.
             if (tables.Length == lanCount * 6)
             {
                 dispatcher.Invoke(() => RstpTableDiag.Clear());
@@ -1975,6 +1975,10 @@ namespace SNMPDiagWPF
                             tables[i * 6 + 1].ToString(), tables[i * 6 + 2].ToString(),
                             tables[i * 6 + 3].ToString(), tables[i * 6 + 4].ToString(),
                             tables[i * 6 + 5].ToString())));
+                    }
+                    else
+                    {
+                        dispatcher.Invoke(() => RstpTableDiag.Add(new RstpTable(-1, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty)));
                     }
                 }
             }

@@ -1,4 +1,4 @@
-using SNMPDiagWPF;
+using System;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -7,17 +7,33 @@ namespace SNMPDiagWPF.Tests
 {
     public class CommonInfoTests
     {
-        [Fact]
-        public void IdentifiesDeviceFromIdentityString()
+        [Theory]
+        [InlineData("encs3m", "ENCS-3M", "100001", 3, 30, 20, 30)]
+        [InlineData("encm", "ENCM-3", "100002", 6, 5, 23, 20)]
+        [InlineData("encsbkv", "encs-bkv", "100003", 28, 1, 13, 3)]
+        [InlineData("enmua", "ENMU-A", "100004", 31, 2, 0, 1)]
+        [InlineData("enippmu", "enip-pmu", "100005", 21, 2, 1, 3)]
+        [InlineData("ecit", "ecit A", "100006", 34, 1, 0, 1)]
+        public void IdentifiesEachSampleDevice(string kind, string name, string serial, int devId, int firmware, int subversion, int settingVersion)
         {
-            CommonInfo.FullNameDevice = "ENCS-3M(v2) 123456 3.30.7.15";
+            CommonInfo.FullNameDevice = Samples.Identity(kind);
 
-            Assert.Equal("ENCS-3M", CommonInfo.Name);
-            Assert.Equal("123456", CommonInfo.SerialNumber);
-            Assert.Equal(3, CommonInfo.DevId);
-            Assert.Equal(30, CommonInfo.Firmware);
-            Assert.Equal(7, CommonInfo.Firmsubver);
-            Assert.Equal(15, CommonInfo.SettingVersion);
+            Assert.Equal(name, CommonInfo.Name);
+            Assert.Equal(serial, CommonInfo.SerialNumber);
+            Assert.Equal(devId, CommonInfo.DevId);
+            Assert.Equal(firmware, CommonInfo.Firmware);
+            Assert.Equal(subversion, CommonInfo.Firmsubver);
+            Assert.Equal(settingVersion, CommonInfo.SettingVersion);
+        }
+
+        [Fact]
+        public void IdentityWithTooFewVersionPartsHasNoSubversion()
+        {
+            CommonInfo.FullNameDevice = "ENMU-A 100004 31.2";
+
+            Assert.Equal(31, CommonInfo.DevId);
+            Assert.Equal(2, CommonInfo.Firmware);
+            Assert.Throws<IndexOutOfRangeException>(() => CommonInfo.Firmsubver);
         }
     }
 }
