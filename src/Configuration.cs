@@ -22,7 +22,7 @@ namespace SNMPDiagWPF
     {
         private readonly Configuration config;
 
-        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SNMPDiagWPF", "settings.xml");
+        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "SNMPDiagWPF", "settings.xml");
 
         public SettingSaveLoad() : this(new Configuration()) { }
 

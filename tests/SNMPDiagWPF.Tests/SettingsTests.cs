@@ -29,6 +29,7 @@ namespace SNMPDiagWPF.Tests
 
             Configuration loaded = new SettingSaveLoad().Load();
 
+            Assert.True(File.Exists(Path.Combine(folder, "SNMPDiagWPF", "settings.xml")));
             Assert.Equal(250, loaded.TimeOut);
             Assert.Equal(3000, loaded.Delay);
             Assert.Equal(700, loaded.RespTimeOut);
