@@ -1227,8 +1227,7 @@ namespace SNMPDiagWPF
                             currentRowGroup.Rows.Add(row);
 
                             // The raw number is shown first, followed by its converted form in
-                            // parentheses. The cast to uint runs in C#'s default unchecked
-                            // context, so a value outside the uint range is not rejected here.
+                            // parentheses.
                             row = CreateRow($@"SnmpSecondUTCsec", $"{EncsBkv.DebugSnmpSecondUTCsec}" + $" ({Parser.UnixTimeToDateTime(EncsBkv.DebugSnmpSecondUTCsec)})");
                             currentRowGroup.Rows.Add(row);
 
