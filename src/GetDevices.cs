@@ -48,6 +48,7 @@ namespace SNMPDiagWPF
         };
 
         public static int RespTimeOut { get; set; } = 2000;
+        public static string Community { get; set; } = "public";
         public static IPAddress Address { get; set; } = IPAddress.Broadcast;
         public static int Port { get; set; } = 161;
         public static List<IpAddressItem> IPAddr { get; private set; } = new List<IpAddressItem>();
@@ -55,7 +56,7 @@ namespace SNMPDiagWPF
         public static void Suggest(int devTypeIndex)
         {
             var found = new List<IpAddressItem>();
-            var conn = new Connection(Address, "public", Port);
+            var conn = new Connection(Address, Community, Port);
             conn.OnGetData += (s, e) => { };
             byte[] packet = null;
             int length = 0;

@@ -2428,6 +2428,7 @@ namespace SNMPDiagWPF
         public void Suggest()
         {
             GetDevices.RespTimeOut = config.RespTimeOut;
+            GetDevices.Community = Base.Community;
             GetDevices.Suggest(DevTypeIndex);
             IPAddressList = GetDevices.IPAddr;
         }

@@ -53,12 +53,8 @@ namespace DeviceAgent
             to.AddRange(content);
         }
 
-        /// <summary>
-        /// Reads one TLV header at pos. With toEnd the content is taken to run to end whatever the
-        /// length says: Connection.GetPacket writes the message and PDU lengths from their non-zero
-        /// bytes only, so e.g. 256 goes out as 0x81 0x01; those two are last in their parent anyway.
-        /// </summary>
-        public static bool Read(byte[] b, ref int pos, int end, out byte tag, out int start, out int len, bool toEnd = false)
+        /// <summary>Reads one TLV header at pos; false when it or its content overruns end.</summary>
+        public static bool Read(byte[] b, ref int pos, int end, out byte tag, out int start, out int len)
         {
             tag = 0; start = 0; len = 0;
             if (pos + 2 > end) return false;
@@ -74,8 +70,6 @@ namespace DeviceAgent
                     len = (len << 8) | b[pos++];
             }
             start = pos;
-            if (toEnd)
-                len = end - start;
             if (start + len > end) return false;
             pos = start + len;
             return true;
@@ -110,15 +104,17 @@ namespace DeviceAgent
     /// SNMPv1 agent: each GetRequest gets one GetResponse with every requested varbind in order,
     /// valued from the values file; OIDs the file lacks get NULL and set error-status noSuchName
     /// with error-index naming the first of them. Version, community, request-id and the OID bytes
-    /// are echoed as received.
+    /// are echoed as received. A request with another community than the agent's gets no reply.
     /// </summary>
     public sealed class SnmpAgent
     {
         readonly ValuesFile values;
+        readonly byte[] community;
 
-        public SnmpAgent(ValuesFile values)
+        public SnmpAgent(ValuesFile values, string community = "public")
         {
             this.values = values;
+            this.community = Encoding.ASCII.GetBytes(community);
         }
 
         public byte[] Handle(byte[] b, IPEndPoint from)
@@ -126,11 +122,16 @@ namespace DeviceAgent
             int pos = 0, end = b.Length;
             byte tag;
             int s, l;
-            if (!Expect(b, ref pos, end, 0x30, out s, out l, true)) return Malformed(from);
+            if (!Expect(b, ref pos, end, 0x30, out s, out l)) return Malformed(from);
             pos = s; end = s + l;
             if (!Expect(b, ref pos, end, 0x02, out int verStart, out int verLen)) return Malformed(from);
             if (!Expect(b, ref pos, end, 0x04, out int comStart, out int comLen)) return Malformed(from);
-            if (!Ber.Read(b, ref pos, end, out tag, out s, out l, true)) return Malformed(from);
+            if (!b.AsSpan(comStart, comLen).SequenceEqual(community))
+            {
+                Program.Log($"community \"{Encoding.ASCII.GetString(b, comStart, comLen)}\" from {from} refused (no reply)");
+                return null;
+            }
+            if (!Ber.Read(b, ref pos, end, out tag, out s, out l)) return Malformed(from);
             if (tag != 0xA0)
             {
                 Program.Log($"PDU 0x{tag:X2} from {from} ignored (only GetRequest is served)");
@@ -140,7 +141,7 @@ namespace DeviceAgent
             if (!Expect(b, ref pos, end, 0x02, out int idStart, out int idLen)) return Malformed(from);
             if (!Expect(b, ref pos, end, 0x02, out _, out _)) return Malformed(from);
             if (!Expect(b, ref pos, end, 0x02, out _, out _)) return Malformed(from);
-            if (!Expect(b, ref pos, end, 0x30, out s, out l, true)) return Malformed(from);
+            if (!Expect(b, ref pos, end, 0x30, out s, out l)) return Malformed(from);
             pos = s; end = s + l;
 
             var varbinds = new List<byte>();
@@ -191,9 +192,9 @@ namespace DeviceAgent
             return response.ToArray();
         }
 
-        static bool Expect(byte[] b, ref int pos, int end, byte want, out int start, out int len, bool toEnd = false)
+        static bool Expect(byte[] b, ref int pos, int end, byte want, out int start, out int len)
         {
-            return Ber.Read(b, ref pos, end, out byte tag, out start, out len, toEnd) && tag == want;
+            return Ber.Read(b, ref pos, end, out byte tag, out start, out len) && tag == want;
         }
 
         static byte[] Malformed(IPEndPoint from)

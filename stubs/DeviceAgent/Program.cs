@@ -17,11 +17,13 @@ namespace DeviceAgent
     {
         const string Usage =
             "usage: DeviceAgent <values file> [port] [--bind A.B.C.D] [--any] [--encoding NAME]\n" +
+            "                   [--community NAME]\n" +
             "                   [--boot-id N --serial N --password P [--boot-port N]]\n" +
             "  port          SNMP UDP port (default 161)\n" +
             "  --bind        the agent's own address (default 127.0.0.1)\n" +
             "  --any         also receive broadcasts (second socket on 0.0.0.0, replies from --bind)\n" +
             "  --encoding    encoding of STRING values on the wire (default utf-8, e.g. windows-1251)\n" +
+            "  --community   the only community answered (default public)\n" +
             "  --boot-id     device id of the UDP boot protocol (decimal or 0x hex); enables it\n" +
             "  --serial      serial number the boot side reports and matches\n" +
             "  --password    password the boot start packet must carry\n" +
@@ -29,7 +31,7 @@ namespace DeviceAgent
 
         public static int Main(string[] args)
         {
-            string valuesPath = null, password = null, encodingName = "utf-8";
+            string valuesPath = null, password = null, encodingName = "utf-8", community = "public";
             int port = 161, bootPort = 4553;
             uint? bootId = null, serial = null;
             bool any = false;
@@ -42,6 +44,7 @@ namespace DeviceAgent
                     if (a == "--any") any = true;
                     else if (a == "--bind") bind = IPAddress.Parse(Next(args, ref i));
                     else if (a == "--encoding") encodingName = Next(args, ref i);
+                    else if (a == "--community") community = Next(args, ref i);
                     else if (a == "--boot-id") bootId = ParseUInt(Next(args, ref i));
                     else if (a == "--serial") serial = ParseUInt(Next(args, ref i));
                     else if (a == "--password") password = Next(args, ref i);
@@ -68,9 +71,9 @@ namespace DeviceAgent
             {
                 Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
                 var values = ValuesFile.Load(valuesPath, Encoding.GetEncoding(encodingName));
-                var snmp = new SnmpAgent(values);
+                var snmp = new SnmpAgent(values, community);
                 var snmpListener = new UdpListener(bind, port, any, snmp.Handle);
-                Log($"snmp: {values.Count} values from {valuesPath}, listening on {bind}:{port}" + (any ? " (+0.0.0.0)" : ""));
+                Log($"snmp: {values.Count} values from {valuesPath}, community {community}, listening on {bind}:{port}" + (any ? " (+0.0.0.0)" : ""));
                 if (bootId != null)
                 {
                     var boot = new BootAgent(bootId.Value, serial.Value, password);

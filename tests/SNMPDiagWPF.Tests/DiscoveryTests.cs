@@ -25,19 +25,25 @@ namespace SNMPDiagWPF.Tests
         {
             GetDevices.Address = IPAddress.Broadcast;
             GetDevices.Port = 161;
+            GetDevices.Community = "public";
         }
 
-        private static UdpListener StandIn(string address, string kind)
+        private static UdpListener StandIn(string address, string kind, string community = "public")
         {
             var values = ValuesFile.Load(Samples.PathOf(kind), Encoding.UTF8);
-            return new UdpListener(IPAddress.Parse(address), Port, true, new SnmpAgent(values).Handle);
+            return new UdpListener(IPAddress.Parse(address), Port, true, new SnmpAgent(values, community).Handle);
         }
 
+        /// <summary>
+        /// The ENCM at 127.0.0.3 answers only the community "private": it is found only once the
+        /// search asks with that community.
+        /// </summary>
         [Fact]
         public void FindsAllDevicesOrOnlyTheChosenKind()
         {
             using (StandIn("127.0.0.1", "encs3m"))
             using (StandIn("127.0.0.2", "enmua"))
+            using (StandIn("127.0.0.3", "encm", "private"))
             {
                 GetDevices.Suggest(0);
                 var all = GetDevices.IPAddr.Select(x => x.ToString()).OrderBy(x => x).ToArray();
@@ -46,8 +52,13 @@ namespace SNMPDiagWPF.Tests
                 GetDevices.Suggest(5);
                 var enmuA = GetDevices.IPAddr.Select(x => x.ToString()).ToArray();
 
+                GetDevices.Community = "private";
+                GetDevices.Suggest(0);
+                var privateOnes = GetDevices.IPAddr.Select(x => x.ToString()).ToArray();
+
                 Assert.Equal(new[] { "127.0.0.1 " + Samples.Identity("encs3m"), "127.0.0.2 " + Samples.Identity("enmua") }, all);
                 Assert.Equal(new[] { "127.0.0.2 " + Samples.Identity("enmua") }, enmuA);
+                Assert.Equal(new[] { "127.0.0.3 " + Samples.Identity("encm") }, privateOnes);
             }
         }
 
