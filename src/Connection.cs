@@ -131,8 +131,8 @@ namespace SNMPDiagWPF
             int len = oid.Length, 
                 cntLen = len,
                 mibIndex = 0;
-            // A non-numeric arc throws in Convert.ToInt32. The error is swallowed and the resize
-            // is skipped, so mib keeps its full 1024 bytes.
+            // A non-numeric arc throws in Convert.ToInt32. The error is swallowed and mib is cut
+            // to the arcs written before it, so the packet stays well-formed.
             try
             {
                 
@@ -154,7 +154,7 @@ namespace SNMPDiagWPF
 
                         for (int val = num >> 7; val > 0; val >>= 7)
                         {
-                            tempInt = ((byte)(val & 0xff)) + 0x80;
+                            tempInt = (val & 0x7f) + 0x80;
                             if (tempInt > 255)
                             {
                                 oidVal.Add(Convert.ToByte( val));
@@ -191,7 +191,7 @@ namespace SNMPDiagWPF
             }
             catch
             {
-
+                System.Array.Resize(ref mib, mibIndex);
             }
 
         }
@@ -532,7 +532,7 @@ namespace SNMPDiagWPF
             string sMin = minutes > 0 ? $"{minutes}м " : "";
             // The seconds part, milliseconds included, is left out when the whole seconds are
             // zero.
-            string sSec = seconds > 0 ? $"{seconds},{date.Millisecond}с" : "";
+            string sSec = seconds > 0 ? $"{seconds},{date.Millisecond:D3}с" : "";
 
             return sDay + sHour + sMin + sSec;
         }
@@ -570,25 +570,28 @@ namespace SNMPDiagWPF
             //получаем запрос и его длину(так как это байт-массив, нужно рассчитывать длину)
             GetPacket(request, snmpRequest.ToArray(), ref packetBytes, ref outlen);
 
-            var s = new Socket(AddressFamily.InterNetwork,          //InterNetwork
+            int received;
+            // The socket is closed when the reply arrives and when the receive times out.
+            using (var s = new Socket(AddressFamily.InterNetwork,          //InterNetwork
                                SocketType.Dgram,                    //тип сокета-датаграм
                                ProtocolType.Udp)                    //инициализируем сокет
             {
                 EnableBroadcast = true
-            };
+            })
+            {
+                // ReceiveFrom throws SocketException after timeoutRecieve ms without a reply, and
+                // SNMPRequest reports it through OnError.
+                s.SetSocketOption(SocketOptionLevel.Socket,
+                                  SocketOptionName.ReceiveTimeout,
+                                  timeoutRecieve);                      //тайм-аут приема: N мс
 
-            // ReceiveFrom throws SocketException after timeoutRecieve ms without a reply, and
-            // SNMPRequest reports it through OnError.
-            s.SetSocketOption(SocketOptionLevel.Socket,
-                              SocketOptionName.ReceiveTimeout,
-                              timeoutRecieve);                      //тайм-аут приема: N мс
+                EndPoint Remote = iep;                                  //точка подключения
 
-            EndPoint Remote = iep;                                  //точка подключения
-
-            s.SendTo(packetBytes, outlen, SocketFlags.None, iep);     //посылка в точку подключения нашего запроса
-            // Taken after SendTo, so ReceiveTime excludes building and sending the packet.
-            TimeStart = DateTime.Now;
-            int received = s.ReceiveFrom(response, SocketFlags.None, ref Remote);
+                s.SendTo(packetBytes, outlen, SocketFlags.None, iep);     //посылка в точку подключения нашего запроса
+                // Taken after SendTo, so ReceiveTime excludes building and sending the packet.
+                TimeStart = DateTime.Now;
+                received = s.ReceiveFrom(response, SocketFlags.None, ref Remote);
+            }
 
             int increase = 0,                                     //длина ответа SNMP агента
                 temp2 = 0;                                                  //длина заголовка ответа SNMP агента
@@ -769,6 +772,7 @@ namespace SNMPDiagWPF
                             return snmpRespondList;
 
                         int len = GetLengthAndIndex(tmpIndex, out tmpIndex);
+                        int next = tmpIndex + len;          //начало след. объекта
 
                         if (!HasBytes(tmpIndex, 2) || response[tmpIndex++] != 0x06)   //Check MibType - 0x06 - объект
                             return snmpRespondList;
@@ -784,11 +788,8 @@ namespace SNMPDiagWPF
                         //для определения типа объекта
                         byte valueType = response[tmpIndex++];              //Speficic bype - Тип значения
 
-                        tmpIndex++;                         //Длина значения
-
-                        datastart = tmpIndex++;                   //началась дата
-                        // The value length is read as a single short-form byte.
-                        datalength = response[datastart - 1];    //длина оставшихся данных
+                        //Длина значения (short or long form), datastart - начало данных
+                        datalength = GetLengthAndIndex(tmpIndex, out datastart);    //длина оставшихся данных
                         if (!HasBytes(datastart, datalength))
                             return snmpRespondList;
                         object readResult = "";
@@ -797,8 +798,7 @@ namespace SNMPDiagWPF
                         // stay aligned with the request.
                         readResult = GetSnmpValue(valueType);
 
-                        // Assumes a two-byte varbind header: 0x30 and a short length.
-                        iteratorResponse += len + 2;        //переход к след. объекту
+                        iteratorResponse = next;            //переход к след. объекту
 
                         snmpRespondList.Add(new SnmpResponse(readResult));
                     }

@@ -160,12 +160,7 @@ namespace DeviceAgent
                 var vb = new List<byte>();
                 Ber.Tlv(vb, 0x06, new ArraySegment<byte>(b, oidStart, oidLen));
                 if (values.TryGet(oid, out SnmpValue v))
-                {
-                    // Connection reads the value and varbind lengths as one short-form byte, so the
-                    // value is cut to keep the whole varbind under 128 bytes.
-                    int max = Math.Min(v.Content.Length, Math.Max(0, 127 - vb.Count - 2));
-                    Ber.Tlv(vb, v.Tag, new ArraySegment<byte>(v.Content, 0, max));
-                }
+                    Ber.Tlv(vb, v.Tag, v.Content);
                 else
                 {
                     missing.Add(oid);
