@@ -1119,9 +1119,9 @@ namespace SNMPDiagWPF
                 row.annonceSend = stat[i * fieldCount + 23];
                 row.annonceReceive = stat[i * fieldCount + 24];
 
-                // VLAN fields are copied only when the second reply is a whole number of 7-value
-                // groups. Otherwise the new row leaves them at their initial values.
-                if (vlan.Length % 7 == 0)
+                // VLAN fields are copied only when the second reply holds the 7 values of every
+                // row. Otherwise the new row leaves them at their initial values.
+                if (vlan.Length == 7 * (int)EnmuADevice.numOfInterfaces)
                 {
                     row.rxVlanReceive = vlan[i * 7 + 1];
                     row.vidReceive = vlan[i * 7 + 2];
@@ -1548,7 +1548,7 @@ namespace SNMPDiagWPF
             if (IsSupportTimeCycle)
             {
                 var res = conn.SnmpPacketRequest(OidENCS.diagAverageMainCycle, OidENCS.diagMaxMainCycle);
-                if (res != null)
+                if (res != null && res.Length == 2)
                 {
                     MemoryInfo.DiagAverageMainCycle = (long)res[0];
                     MemoryInfo.DiagMaxMainCycle = (long)res[1];
@@ -2638,7 +2638,7 @@ namespace SNMPDiagWPF
             }
 
             var gps = conn.SnmpPacketRequest();
-            if (gps.Length < 5)
+            if (gps.Length < 6)
             {
                 return;
             }
@@ -3511,6 +3511,10 @@ namespace SNMPDiagWPF
 
                             case tbNames.ecitstattable:
                                 GetEcitStatTable();
+                                break;
+
+                            case tbNames.ecitstatmeastable:
+                                GetEcitStatMeasTable();
                                 break;
 
                             default:
