@@ -26,15 +26,18 @@ namespace SNMPDiagWPF
                     FileName = "Report " + CommonInfo.FullName.Replace("?", "serial number not set") + "-" + DateTime.Now.ToString("dd.MM.yyyy HH.mm.ss"),
                     AddExtension = true
                 };
-                sv.ShowDialog();
+                // A cancelled dialog writes nothing.
+                if (sv.ShowDialog() != true) return;
                 snmpReport.SaveRtf(sv.FileName);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure while building or saving is swallowed. Only device id 34 gets a
+                // Any failure while building or saving is shown; device id 34 (ECIT) gets its own
                 // message.
                 if (CommonInfo.DevId.Equals(34))
                     MessageBox.Show(Localization.EcitReportSaveMessage);
+                else
+                    MessageBox.Show(ex.Message, Localization.SaveReportFileFailed, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
     }
