@@ -2436,10 +2436,10 @@ namespace SNMPDiagWPF
         private void Update()
         {
             // A background thread, so it does not keep the process alive. The loop ends when
-            // RunStatus is cleared or the application is gone.
+            // RunStatus is cleared, a newer poll thread replaces it, or the application is gone.
             poolThread = new Thread(() =>
             {
-                while (RunStatus && Application.Current != null)
+                while (RunStatus && poolThread == Thread.CurrentThread && Application.Current != null)
                 {
                     t = DateTime.Now;
                     RefreshDevice(dispather, t);
