@@ -248,16 +248,21 @@ namespace SNMPDiagWPF
 
         /// <summary>
         /// The Base events are static, so they reach this view model whichever Base instance raises
-        /// them.
+        /// them. Init runs again for each device, so the static handlers are removed before they
+        /// are added; conn is new each time.
         /// </summary>
         private void AssignEvents()
         {
+            Base.OnGetFullData -= GetFullData;
             Base.OnGetFullData += GetFullData;
+            Base.OnStartGetFullData -= StartGetFullData;
             Base.OnStartGetFullData += StartGetFullData;
             conn.OnError += OnError;
             conn.OnGetData += GetData;
             conn.OnReceiveData += ReceiveData;
+            Base.OnGraphData -= PaintGraph;
             Base.OnGraphData += PaintGraph;
+            OnFinishGetFullData -= FinishGetFullData;
             OnFinishGetFullData += FinishGetFullData;
         }
 
