@@ -1855,12 +1855,13 @@ namespace SNMPDiagWPF
 
         /// <summary>
         /// Setting IPDeviceIndex to -1 runs its setter too, which already calls ResetView(false).
+        /// HostText is cleared first, so the init task that the setter starts finds no host.
         /// </summary>
         public void ResetView()
         {
             device = null;
-            IPDeviceIndex = -1;
             HostText = string.Empty;
+            IPDeviceIndex = -1;
             ResetView(false);
         }
 
