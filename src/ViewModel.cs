@@ -2662,8 +2662,9 @@ namespace SNMPDiagWPF
                     w.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                OnError(ex, null);
             }
         }
 
@@ -2760,8 +2761,9 @@ namespace SNMPDiagWPF
                     if (openFile.FileName.Length > 0)
                     {
                         PpsRecordCount = 0;
-                        StreamReader rd = new StreamReader(openFile.FileName);
                         StatusPPSGraphsTemp.Clear();
+                        // Closed however the loop ends: at the end, on a return or on a throw.
+                        using (StreamReader rd = new StreamReader(openFile.FileName))
                         while (!rd.EndOfStream)
                         {
                             string line = rd.ReadLine();
@@ -2811,7 +2813,7 @@ namespace SNMPDiagWPF
                         // Assigned on the dispatcher because the series is bound to the plot.
                         d.Invoke(() => StatusPPSGraphs = StatusPPSGraphsTemp);
                     }
-                }, TaskCreationOptions.AttachedToParent);
+                }, TaskCreationOptions.AttachedToParent).ContinueWith(task => OnError(task.Exception.InnerException, null), TaskContinuationOptions.OnlyOnFaulted);
                 d.Invoke(() =>
                 {
                     plot.InvalidatePlot(true);
