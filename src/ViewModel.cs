@@ -2687,8 +2687,8 @@ namespace SNMPDiagWPF
             string nameStr = CommonInfo.SerialNumber.Replace('/', '-');
             nameStr = nameStr.Equals("?") ? "not-set-serial" : nameStr;
             StreamWriter wr = File.AppendText("PPSCSV_QUARZ/" + timeStr + "-" + CommonInfo.Name + "-" + nameStr + "-quarz.csv");
-            // The decimal point is written as a comma. The importer parses this third column with
-            // double.Parse in the current culture.
+            // The decimal point is written as a comma. The importer reads this third column with
+            // the comma as the decimal point, whatever the culture.
             wr.WriteLine(DateTime.Now.ToString("dd.MM.yyyy;HH:mm:ss.fff") + ";" +
                         EncsBkv.AverageLengthSecond.Replace('.', ',') + ";" +
                         $"{GnssInfo.GpsStatusTemperatureValue};");
@@ -2723,10 +2723,10 @@ namespace SNMPDiagWPF
                         for (int i = 0; i < temp.Length; i++)
                         {
                             string[] data = temp[i].Split(';');
-                            _temp.Add(new DataPoint(i, double.Parse(data[2])));
+                            _temp.Add(new DataPoint(i, double.Parse(data[2].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)));
                         }
                         StatusQuarzGraphs = _temp;
-                        StatusGraphsTimeAbsMax = temp.Length;
+                        StatusGraphsTimeQuarzAbsMax = temp.Length;
                         OnPropertyChanged(nameof(StatusQuarzGraphs));
                     }
                     catch (Exception ex)
