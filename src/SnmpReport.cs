@@ -1559,8 +1559,11 @@ namespace SNMPDiagWPF
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Empty, 10, ReportTable.Columns.Count));
 
                             row = new TableRow();
-                            row.Cells.Add(CreateCell("Tc"));
-                            row.Cells.Add(CreateCell("TcParameter"));
+                            row.Cells.Add(CreateCell("EcitStatIndex"));
+                            row.Cells.Add(CreateCell("EcitStatDescr"));
+                            row.Cells.Add(CreateCell("ErrorEcitStatSV0"));
+                            row.Cells.Add(CreateCell("ErrorEcitStatSV1"));
+                            row.Cells.Add(CreateCell("EcitStatDescrRus"));
                             currentRowGroup.Rows.Add(row);
 
                             foreach (var z in Base.EcitStatValueTable)
