@@ -328,7 +328,7 @@ namespace UDPDeviceReset
 		{
 			try
 			{
-				return System.Net.Dns.GetHostAddresses(Host.Trim()).FirstOrDefault();
+				return System.Net.Dns.GetHostAddresses(Host.Trim()).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork);
 			}
 			catch
 			{
