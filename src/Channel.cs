@@ -266,8 +266,8 @@ namespace SNMPDiagWPF
         }
 
         /// <summary>
-        /// Used when DevType is 8. "eth" still becomes "LAN", and the result is upper-cased with
-        /// "rs" expanded to "RS-".
+        /// Used when DevType is 8. "eth" still becomes "LAN" without the port offset, so "eth-1/3"
+        /// gives "LAN-1/3", and the result is upper-cased with "rs" expanded to "RS-".
         /// </summary>
         public string ParseInterface(string itr, int DevId)
         {
@@ -281,7 +281,7 @@ namespace SNMPDiagWPF
             }
 
             return (tmparr2.Length > 1
-                  ? tmparr2[0] + "-" + (tmparr1.Length > 1 ? tmparr1[tmparr1.Length - 1] : "") + "2"
+                  ? tmparr2[0] + "-" + tmparr2[1] + (tmparr1.Length > 1 ? "/" + tmparr1[tmparr1.Length - 1] : "")
                   : tmparr2[0]).Replace("rs", "rs-").ToUpper();
         }
 

@@ -29,7 +29,7 @@ namespace SNMPDiagWPF.Tests
 
             // ENMU-D (device type 8) names its ports without the offset.
             var enmuD = new Channel(2) { DevType = 8, DiagChannelArray = "eth-1/3|iec61850MMS".Split('|') };
-            Assert.Equal("LAN-32", enmuD.DiagChannelProtocolString);
+            Assert.Equal("LAN-1/3", enmuD.DiagChannelProtocolString);
             Assert.Equal("IEC 61850", enmuD.DiagChannelProtocolTypeString);
         }
 
