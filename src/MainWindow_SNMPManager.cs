@@ -784,7 +784,7 @@ namespace SNMPDiagWPF
                     }
 
                 }
-                var result = itr_arr1.Length > 1 ? (itr_arr1[0] + "-" + (itr_arr.Length > 1 ? itr_arr[itr_arr.Length - 1] : string.Empty) + "2") : itr_arr1[0];
+                var result = itr_arr1.Length > 1 ? (itr_arr1[0] + "-" + itr_arr1[1] + (itr_arr.Length > 1 ? "/" + itr_arr[itr_arr.Length - 1] : string.Empty)) : itr_arr1[0];
                 var returnStr = result.ToUpper();
                 TCPProtocol = TCPsocketsStatesArray[2];
                 return returnStr.ToUpper();

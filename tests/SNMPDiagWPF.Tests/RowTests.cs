@@ -54,6 +54,10 @@ namespace SNMPDiagWPF.Tests
             Assert.Equal("GPRS/3G", socket.TCPsocketsString);
             Assert.Equal(Properties.Localization.device, socket.TcpProtocolType);
             Assert.Equal("Modbus TCP", socket.TCPProtocol);
+
+            // ENMU-D (device type 8) names its ports without the offset.
+            var enmuD = new TcpSocket(2) { DevType = 8, TCPsocketsString = "eth-1/3" };
+            Assert.Equal("LAN-1/3", enmuD.TCPsocketsString);
         }
 
         [Fact]
