@@ -772,7 +772,8 @@ namespace SNMPDiagWPF
             try
             {
                 // Any exception, such as a non-numeric part after "eth-", makes the result an
-                // empty string. This call also assigns TCPProtocol as a side effect.
+                // empty string. This call also sets TCPProtocol to "-", as the interface text
+                // names no protocol.
                 var itr_arr = itr.Trim(' ').Split('/');
                 var itr_arr1 = itr_arr[0].Split('-');
                 if (itr_arr1.Length >= 2)
@@ -786,7 +787,7 @@ namespace SNMPDiagWPF
                 }
                 var result = itr_arr1.Length > 1 ? (itr_arr1[0] + "-" + itr_arr1[1] + (itr_arr.Length > 1 ? "/" + itr_arr[itr_arr.Length - 1] : string.Empty)) : itr_arr1[0];
                 var returnStr = result.ToUpper();
-                TCPProtocol = TCPsocketsStatesArray[2];
+                TCPProtocol = "-";
                 return returnStr.ToUpper();
 
             }

@@ -58,6 +58,7 @@ namespace SNMPDiagWPF.Tests
             // ENMU-D (device type 8) names its ports without the offset.
             var enmuD = new TcpSocket(2) { DevType = 8, TCPsocketsString = "eth-1/3" };
             Assert.Equal("LAN-1/3", enmuD.TCPsocketsString);
+            Assert.Equal("-", enmuD.TCPProtocol);
         }
 
         [Fact]
