@@ -821,8 +821,8 @@ namespace SNMPDiagWPF
                     str = "GPRS/3G";
                 if (pars.Length == 2)
                 {
-                    TCPProtocol = "-";
                     TcpProtocolType = pars[1];
+                    TCPProtocol = "-";
                 }
                 if (pars.Length == 3)
                 {

@@ -43,10 +43,14 @@ namespace SNMPDiagWPF.Tests
             Assert.Equal("IEC104", socket.TCPProtocol);
             Assert.Equal("listen", socket.TCPsocketsStateString);
 
+            // The view rereads the type when its change is announced.
+            string announcedType = null;
+            socket.PropertyChanged += (s, e) => { if (e.PropertyName == "TcpProtocolType") announcedType = socket.TcpProtocolType; };
             socket.TCPsocketsString = "rs0 | V.UART2 ";
             socket.TCPsocketsState = 0;
             Assert.Equal("RS-0 ", socket.TCPsocketsString);
             Assert.Equal("TCP Port 2", socket.TcpProtocolType);
+            Assert.Equal("TCP Port 2", announcedType);
             Assert.Equal("-", socket.TCPProtocol);
             Assert.Equal("", socket.TCPsocketsStateString);
 
