@@ -69,9 +69,9 @@ namespace SNMPDiagWPF
         {
             get
             {
-                // Uses the current culture, unlike the display above. Null or unparseable text
-                // gives 0.
-                if (!double.TryParse(GpsStatusTemperatureValue, out double resul)) resul = 0;
+                // Reads the first token with the invariant culture, as the display above does.
+                // Null or unparseable text gives 0.
+                if (!double.TryParse(GpsStatusTemperatureValue?.Split()[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double resul)) resul = 0;
                 return resul;
             }
         }
