@@ -946,12 +946,15 @@ namespace SNMPDiagWPF
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // int.Parse throws unless each box holds an integer. Fields assigned before a throwing
-            // one stay changed on Setting, and Save runs only after all four parse.
-            Setting.TimeOut = int.Parse(TimeOutText.Text);
-            Setting.Delay = int.Parse(DelayText.Text);
-            Setting.RespTimeOut = int.Parse(RespTimeOutText.Text);
-            Base.MaxOidInPAcket = int.Parse(MaxOidInPacket.Text);
+            // Nothing is assigned or saved, and the window stays open, unless all four boxes
+            // hold integers.
+            if (!int.TryParse(TimeOutText.Text, out int timeOut) || !int.TryParse(DelayText.Text, out int delay)
+                || !int.TryParse(RespTimeOutText.Text, out int respTimeOut) || !int.TryParse(MaxOidInPacket.Text, out int maxOidInPacket))
+                return;
+            Setting.TimeOut = timeOut;
+            Setting.Delay = delay;
+            Setting.RespTimeOut = respTimeOut;
+            Base.MaxOidInPAcket = maxOidInPacket;
             Base.Community = Community.Text;
             new SettingSaveLoad(Setting).Save();
             this.Close();
