@@ -93,7 +93,7 @@ namespace SNMPDiagWPF
                 // A slot equal to uint.MaxValue ("4294967295") marks an unknown serial and yields
                 // "?".
                 if (DevId == 34)
-                    return NameSplitDevice.Length >= 2 && NameSplitDevice[1].Equals(uint.MaxValue.ToString()) ? "?" : NameSplitDevice[2];
+                    return NameSplitDevice.Length >= 3 && NameSplitDevice[2].Equals(uint.MaxValue.ToString()) ? "?" : NameSplitDevice[2];
                 return NameSplitDevice.Length >= 2 && NameSplitDevice[1].Equals(uint.MaxValue.ToString()) ? "?" : NameSplitDevice[1];
 
             }
