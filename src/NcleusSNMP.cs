@@ -335,7 +335,7 @@ namespace SNMPDiagWPF
             // LocalTime is computed from this value, so its change is raised here too.
             set { _DebugSnmpLocalSecond = value; OnStaticPropertyChanged("DebugSnmpLocalSecond"); OnStaticPropertyChanged("LocalTime"); }
         }
-        public static string LocalTime => DebugSnmpSecondUTCsec == null ? "n/a" : Parser.UnixTimeToDateTime(DebugSnmpLocalSecond).ToString("dd.MM.yyyy H:mm:ss.FFF");
+        public static string LocalTime => DebugSnmpLocalSecond == null ? "n/a" : Parser.UnixTimeToDateTime(DebugSnmpLocalSecond).ToString("dd.MM.yyyy H:mm:ss.FFF");
 
         #endregion
 
