@@ -13,16 +13,16 @@ namespace SNMPDiagWPF
 
         private string _parameter = string.Empty;
         /// <summary>
-        /// Notifies ParameterValue, the '!'-stripped text that views bind to.
+        /// Notifies ParameterValue, the '!'-stripped text that views bind to, and Valid.
         /// </summary>
-        public string Parameter { get => _parameter; set { _parameter = value; OnPropertyChanged("ParameterValue"); } }
+        public string Parameter { get => _parameter; set { _parameter = value; OnPropertyChanged("ParameterValue"); OnPropertyChanged("Valid"); } }
         public string ParameterValue => Parameter.Trim('!');
 
         private string _time = string.Empty;
         /// <summary>
-        /// Notifies TimeValue, the '!'-stripped form of the time.
+        /// Notifies TimeValue, the '!'-stripped form of the time, and Valid.
         /// </summary>
-        public string Time { get => _time; set { _time = value; OnPropertyChanged("TimeValue"); } }
+        public string Time { get => _time; set { _time = value; OnPropertyChanged("TimeValue"); OnPropertyChanged("Valid"); } }
         public string TimeValue => Time.Trim('!');
 
         private string _description = string.Empty;
