@@ -64,10 +64,10 @@ namespace SNMPDiagWPF
             get
             {
                 // Returns the second space-separated token, so "fw 12.00.001" gives "12.00.001".
-                // Null or a single token gives an empty string.
+                // "0" gives "n/a"; null or another single token gives an empty string.
                 String[] data = gsmFirmware3G?.Split();
-                if (gsmFirmware3G is null || data.Length < 2) return string.Empty;
-                else if (gsmFirmware3G.Equals("0")) return "n/a";
+                if ("0".Equals(gsmFirmware3G)) return "n/a";
+                else if (gsmFirmware3G is null || data.Length < 2) return string.Empty;
                 else return data[1];
             }
             set { gsmFirmware3G = value; OnStaticPropertyChanged("GsmFirmware3G"); }
