@@ -104,7 +104,7 @@ namespace SNMPDiagWPF
             {
                 _fastMemorySize = value;
                 OnStaticPropertyChanged("fastMemorySize");
-                OnStaticPropertyChanged("SlowMemoryInUseProgressBar");
+                OnStaticPropertyChanged("FastMemorySizeProgressBar");
             }
         }
 
