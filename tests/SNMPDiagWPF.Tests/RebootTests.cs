@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Threading;
 using DeviceAgent;
 using Xunit;
 
@@ -10,6 +11,14 @@ namespace SNMPDiagWPF.Tests
     {
         // The ENMU-A's id in the boot protocol (UDPDeviceReset.EnmuA).
         private const uint EnmuABootId = 0xEA010001;
+
+        // The reboot waits on a pool thread while its replies arrive on pool threads; with the
+        // test runner holding the rest of a two-core pool, a reply would wait for a new thread
+        // past the client's 500 ms start timeout.
+        public RebootTests()
+        {
+            ThreadPool.SetMinThreads(8, 8);
+        }
 
         /// <summary>
         /// Reboots through the program's ResetDeviceClass against the device stand-in on
