@@ -149,20 +149,11 @@ namespace SNMPDiagWPF
                     if (num > 127)
                     {
                         oidVal = new List<byte>();
-                        int tempInt = 0;
                         oidVal.Add(Convert.ToByte(num & 0xff & (0x7f)));
 
                         for (int val = num >> 7; val > 0; val >>= 7)
                         {
-                            tempInt = (val & 0x7f) + 0x80;
-                            if (tempInt > 255)
-                            {
-                                oidVal.Add(Convert.ToByte( val));
-                            }
-                            else
-                            {
-                                oidVal.Add(Convert.ToByte(tempInt));
-                            }
+                            oidVal.Add(Convert.ToByte((val & 0x7f) + 0x80));
                         }
 
                         // oidVal holds the groups lowest first, so they are copied in reverse to
@@ -185,15 +176,14 @@ namespace SNMPDiagWPF
                         mibIndex++;
                     }
                 }
-                // Trims mib to the bytes written, since AddOidsArray takes the encoded length from
-                // mib.Length.
-                System.Array.Resize(ref mib, mibIndex);
             }
             catch
             {
-                System.Array.Resize(ref mib, mibIndex);
-            }
 
+            }
+            // Trims mib to the bytes written, since AddOidsArray takes the encoded length from
+            // mib.Length.
+            System.Array.Resize(ref mib, mibIndex);
         }
         //добавление версии snmp в пакет
         private byte[] AddSnmpVersion()
