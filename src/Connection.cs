@@ -97,9 +97,9 @@ namespace SNMPDiagWPF
             return responses.Select(x => x.Value).ToArray();
         }
 
-        public object[] SnmpPacketRequest(params Oid[] response)
+        public object[] SnmpPacketRequest(params Oid[] oids)
         {
-            List<SnmpResponse> responses = SNMPRequest(response, "get");
+            List<SnmpResponse> responses = SNMPRequest(oids, "get");
 
             if (responses == null)
                 return null;
@@ -110,9 +110,9 @@ namespace SNMPDiagWPF
         /// <summary>
         /// Returns null both on a socket error and when nothing could be decoded.
         /// </summary>
-        public object SnmpPacketRequest(Oid response)
+        public object SnmpPacketRequest(Oid oid)
         {
-            List<SnmpResponse> responses = SNMPRequest(new Oid[] { response }, "get");
+            List<SnmpResponse> responses = SNMPRequest(new Oid[] { oid }, "get");
 
             if (responses == null || responses.Count == 0)
                 return null;
@@ -136,22 +136,22 @@ namespace SNMPDiagWPF
             try
             {
                 
-                int num;
+                int arc;
 
                 // Arcs 0 and 1 are skipped because AddOidsArray always writes them as the fixed
                 // byte 0x2B (40*1 + 3), so every OID goes out as 1.3.x.
                 for (int i = 2; i < cntLen; i++)
                 {
-                    num = Convert.ToInt32(oid[i]);
+                    arc = Convert.ToInt32(oid[i]);
 
                     // Arcs above 127 take several base-128 bytes, with the high bit set on all but
                     // the last: 2011 = 15*128 + 91 gives 0x8F 0x5B.
-                    if (num > 127)
+                    if (arc > 127)
                     {
                         oidVal = new List<byte>();
-                        oidVal.Add(Convert.ToByte(num & 0xff & (0x7f)));
+                        oidVal.Add(Convert.ToByte(arc & 0xff & (0x7f)));
 
-                        for (int val = num >> 7; val > 0; val >>= 7)
+                        for (int val = arc >> 7; val > 0; val >>= 7)
                         {
                             oidVal.Add(Convert.ToByte((val & 0x7f) + 0x80));
                         }
@@ -172,7 +172,7 @@ namespace SNMPDiagWPF
                     {
                         if (mib.Length < mibIndex)
                             return;
-                        mib[mibIndex] = Convert.ToByte(num);
+                        mib[mibIndex] = Convert.ToByte(arc);
                         mibIndex++;
                     }
                 }
@@ -194,7 +194,7 @@ namespace SNMPDiagWPF
         //Разбор OID в текстовом представлении, в массив байт
         private byte[] AddOidsArray(string[] mibstring)
         {
-            var responseList = new List<byte>();
+            var bytes = new List<byte>();
 
             for (int i = 0; i < mibstring.Length; i++)
             {
@@ -202,36 +202,36 @@ namespace SNMPDiagWPF
                 // A fresh buffer per OID, because ParseOID shrinks it by ref to the encoded size.
                 mib = new byte[1024];
                 ParseOID(mibvals, ref mib);
-                responseList.Add(0x30);
+                bytes.Add(0x30);
                 // The varbind body is 0x06, length, 0x2B, mib, 0x05 0x00, i.e. mib.Length + 5
                 // bytes; a 6-byte mib gives 11. It is one short-form byte, so it holds only up to
                 // 127.
-                byte mibLen = (byte)(mib.Length + 0x05);
-                responseList.Add(mibLen);
-                responseList.Add(0x06);
+                byte varbindLength = (byte)(mib.Length + 0x05);
+                bytes.Add(varbindLength);
+                bytes.Add(0x06);
                 // +1 counts the 0x2B prefix for arcs 1.3.
-                responseList.Add((byte)(mib.Length + 1));
-                responseList.Add(0x2B);
-                responseList.AddRange(mib);
+                bytes.Add((byte)(mib.Length + 1));
+                bytes.Add(0x2B);
+                bytes.AddRange(mib);
                 // NULL value, as a GET carries no data.
-                responseList.Add(0x05);
-                responseList.Add(0x00);
+                bytes.Add(0x05);
+                bytes.Add(0x00);
             }
 
-            return responseList.ToArray();
+            return bytes.ToArray();
         }
         //добавление community в пакет 
         private byte[] AddSnmpCommunity()
         {
             // A single short-form length byte, so the community must be at most 127 bytes. ASCII
             // keeps one byte per character, matching community.Length.
-            var responseList = new List<byte>
+            var bytes = new List<byte>
             {
                 0x04,
                 Convert.ToByte(community.Length)
             };
-            responseList.AddRange(Encoding.ASCII.GetBytes(community));
-            return responseList.ToArray();
+            bytes.AddRange(Encoding.ASCII.GetBytes(community));
+            return bytes.ToArray();
         }
         //Добавить id пакета в пакет 
         private byte[] AddRequestId()
@@ -250,7 +250,7 @@ namespace SNMPDiagWPF
         {
             byte[] oidsList = AddOidsArray(mibstring);
 
-            var responseList = new List<byte>();
+            var bytes = new List<byte>();
             // The varbind list length is always in long form: 0x80 plus the count of length bytes,
             // then those bytes most significant first. 300 bytes gives 0x30 0x82 0x01 0x2C.
             byte[] oidLengthBytes = BitConverter.GetBytes(oidsList.Length);
@@ -268,9 +268,9 @@ namespace SNMPDiagWPF
                 }
             }
 
-            byte mibLen = (byte)(0x80 + lastByteIndex + 1);
-            responseList.Add(0x30);
-            responseList.Add(mibLen);
+            byte lengthPrefix = (byte)(0x80 + lastByteIndex + 1);
+            bytes.Add(0x30);
+            bytes.Add(lengthPrefix);
 
             bool leadingZeros = true;
 
@@ -280,13 +280,13 @@ namespace SNMPDiagWPF
             {
                 if (oidLengthBytes[i] > 0 || !leadingZeros)
                 {
-                    responseList.Add(oidLengthBytes[i]);
+                    bytes.Add(oidLengthBytes[i]);
                     leadingZeros = false;
                 }
             }
 
-            responseList.AddRange(oidsList);
-            return responseList.ToArray();
+            bytes.AddRange(oidsList);
+            return bytes.ToArray();
         }
         //Получить пакет
         internal void GetPacket(string request, string[] mibstring,
@@ -310,32 +310,32 @@ namespace SNMPDiagWPF
             // The content of the outer SEQUENCE without the PDU length field; the 1 is the PDU tag
             // byte.
             int lenghtAll = version.Length + community.Length + 1 + request_ID.Length + errorStatus.Length + PacketData.Length;
-            byte[] buffer2 = LengthBytes(PacketData.Length + request_ID.Length + errorStatus.Length);
+            byte[] pduLengthBytes = LengthBytes(PacketData.Length + request_ID.Length + errorStatus.Length);
             // Adds the PDU length field: one 0x8n byte plus its value bytes.
-            byte[] buffer3 = LengthBytes(lenghtAll + buffer2.Length + 1);
+            byte[] messageLengthBytes = LengthBytes(lenghtAll + pduLengthBytes.Length + 1);
 
             #endregion
 
             // Both lengths use the long form 0x80 + n, even where a short form would fit.
-            byte num1 = (byte)(0x80 + buffer3.Length);
+            byte messageLengthPrefix = (byte)(0x80 + messageLengthBytes.Length);
 
             snmpCommand.Add(0x30);
-            snmpCommand.Add(num1);
+            snmpCommand.Add(messageLengthPrefix);
 
-            for (int i = buffer3.Length - 1; i >= 0; i--)
+            for (int i = messageLengthBytes.Length - 1; i >= 0; i--)
             {
-                snmpCommand.Add(buffer3[i]);
+                snmpCommand.Add(messageLengthBytes[i]);
             }
 
             snmpCommand.AddRange(version);                          //добавляем версию
             snmpCommand.AddRange(community);                        //добавляем комьюнити
 
             snmpCommand.Add(snmpType[0]);
-            snmpCommand.Add((byte)(0x80 + buffer2.Length));
+            snmpCommand.Add((byte)(0x80 + pduLengthBytes.Length));
 
-            for (int i = buffer2.Length - 1; i >= 0; i--)
+            for (int i = pduLengthBytes.Length - 1; i >= 0; i--)
             {
-                snmpCommand.Add(buffer2[i]);
+                snmpCommand.Add(pduLengthBytes[i]);
             }
 
             snmpCommand.AddRange(request_ID);
@@ -430,7 +430,7 @@ namespace SNMPDiagWPF
         {
             uint result = 0;
 
-            bool b1 = response.Length > datastart && response[datastart] > 0x80  ;
+            bool isNegative = response.Length > datastart && response[datastart] > 0x80  ;
 
             for (int i = datalength - 1; i >= 0; i--)
             {
@@ -440,7 +440,7 @@ namespace SNMPDiagWPF
                 result += ((uint)response[datastart++]) << (8 * i);
             }
 
-            return (uint)((b1 && sign)
+            return (uint)((isNegative && sign)
                     ? (result ^ 0xFFFFFFFFFFFFFF00)
                     : result);
         }
@@ -453,17 +453,17 @@ namespace SNMPDiagWPF
         {
             int result = 0;
 
-            bool b1 = response.Length > datastart && response[datastart] >= 128;
+            bool isNegative = response.Length > datastart && response[datastart] >= 128;
                                 
             for (int i = datalength - 1; i >= 0; i--)
             {
                 if (datastart >= response.Length)
                     return 0;
 
-                result += ((int)response[datastart++]) << (8 * i);
+                result += response[datastart++] << (8 * i);
             }
             
-            return (b1 && sign && datalength < 4)
+            return (isNegative && sign && datalength < 4)
                     ? (result ^ (-1 * (int)Math.Pow(256, datalength)))
                     : result;
         }
@@ -507,8 +507,7 @@ namespace SNMPDiagWPF
                 return "";
             }
 
-            DateTime fakeDate = new DateTime();
-            DateTime date = fakeDate.AddMilliseconds(result * 10);
+            DateTime date = new DateTime().AddMilliseconds(result * 10);
 
             // Days are counted separately because date.Hour wraps at 24.
             int day = ((int)(result * 10 / (1000 * 60 * 60 * 24)));
@@ -552,10 +551,8 @@ namespace SNMPDiagWPF
         {
             int outlen = 0;                                         //длина пакета
 
-            // This local response shadows the field. SNMPRequest copies the returned array into
-            // the field.
             byte[] packetBytes = new byte[1024],                    //Пакет для отправки
-                   response = new byte[1024];
+                   reply = new byte[1024];
             
             //получаем запрос и его длину(так как это байт-массив, нужно рассчитывать длину)
             GetPacket(request, snmpRequest.ToArray(), ref packetBytes, ref outlen);
@@ -580,26 +577,26 @@ namespace SNMPDiagWPF
                 s.SendTo(packetBytes, outlen, SocketFlags.None, iep);     //посылка в точку подключения нашего запроса
                 // Taken after SendTo, so ReceiveTime excludes building and sending the packet.
                 TimeStart = DateTime.Now;
-                received = s.ReceiveFrom(response, SocketFlags.None, ref Remote);
+                received = s.ReceiveFrom(reply, SocketFlags.None, ref Remote);
             }
 
             int increase = 0,                                     //длина ответа SNMP агента
-                temp2 = 0;                                                  //длина заголовка ответа SNMP агента
+                headerLength = 0;                                           //длина заголовка ответа SNMP агента
 
             #region Определение полной длины ответа (пакета) агента snmp
             // Total length from the outer SEQUENCE header. Long form 0x82 0x01 0x2C gives increase
-            // 300 and temp2 4, so 304 bytes. Short form 0x2A gives 42 + 2 = 44.
-            if (response[1] >= 128)                                 //если длина кадра snmp агента >127 байт
+            // 300 and headerLength 4, so 304 bytes. Short form 0x2A gives 42 + 2 = 44.
+            if (reply[1] >= 128)                            //если длина кадра snmp агента >127 байт
             {
-                temp2 = response[1] - 128 + 2;                      //определяем смещение
+                headerLength = reply[1] - 128 + 2;               //определяем смещение
                 int iterationCount = 2;
-                while (iterationCount < temp2)
+                while (iterationCount < headerLength)
                 {
-                    increase += response[iterationCount];           //накапливаем длину из байтов заголовка
+                    increase += reply[iterationCount];      //накапливаем длину из байтов заголовка
 
                     iterationCount++;                               //cчётчик итераций ++
                     //проверка на кол- во итераций
-                    if (iterationCount < temp2)
+                    if (iterationCount < headerLength)
                     {
                         increase = increase << 8;
                     }
@@ -607,24 +604,24 @@ namespace SNMPDiagWPF
             }
             else
             {
-                increase = (response[1]) + 2;
+                increase = (reply[1]) + 2;
             }
             #endregion
 
-            int packetLength = increase + temp2;
+            int packetLength = increase + headerLength;
             // Clamped to what actually arrived, so the array never reaches into the unused tail of
             // the 1024-byte buffer.
             if (packetLength < 0 || packetLength > received)
                 packetLength = received;
 
-            Array.Resize(ref response, packetLength);
+            Array.Resize(ref reply, packetLength);
 
-            return response;
+            return reply;
         }
 
         //Выполняет функцию GET запроса
         public List<SnmpPacketResponse> get(string request,
-            Oid[] mibstring)
+            Oid[] oids)
         {
             isError = false;
 
@@ -634,14 +631,14 @@ namespace SNMPDiagWPF
 
             // OIDs are sent in packets of Base.MaxOidInPAcket: with 10 per packet, 25 OIDs go as
             // 10, 10 and 5. An empty array sends nothing and returns an empty list.
-            for (int i = 0; i < mibstring.Length; i++)
+            for (int i = 0; i < oids.Length; i++)
             {
-                var text = mibstring[i];
-                resString.Add(text.Value + text.Param);
+                var oid = oids[i];
+                resString.Add(oid.Value + oid.Param);
 
                 // && binds tighter than ||, so a packet is sent on the last OID or when it is
                 // full.
-                if (i == mibstring.Length - 1
+                if (i == oids.Length - 1
                     && resString.Count < Base.MaxOidInPAcket ||
                     resString.Count == Base.MaxOidInPAcket)
                 {
@@ -655,7 +652,7 @@ namespace SNMPDiagWPF
                         ReceiveTimeMaxOid = resString[0];
                     }
                     for (int j = i + 1 - resString.Count; j <= i; j++)
-                        OnReceiveData?.Invoke(new Status(mibstring[j], ReceiveTime), null);
+                        OnReceiveData?.Invoke(new Status(oids[j], ReceiveTime), null);
                     resString.Clear();
                 }
             }
@@ -665,11 +662,11 @@ namespace SNMPDiagWPF
             return responses;
         }
 
-        public List<SnmpResponse> SNMPRequest(Oid[] mibstring, string request = "get")
+        public List<SnmpResponse> SNMPRequest(Oid[] oids, string request = "get")
         {
             try
             {
-                return Decode(@get(request, mibstring));
+                return Decode(@get(request, oids));
             }
             catch (SocketException se)
             {
@@ -753,8 +750,8 @@ namespace SNMPDiagWPF
                 {
                     // The loop is left at the break once iteratorResponse reaches the end of
                     // the packet, or through a failed check.
-                    int cycleCount = GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем оставшуюся длину объекта в пакете
-                    for (int i = iteratorResponse; i < iteratorResponse + cycleCount; i++)
+                    int varbindListLength = GetLengthAndIndex(iteratorResponse, out iteratorResponse); //Получаем оставшуюся длину объекта в пакете
+                    for (int i = iteratorResponse; i < iteratorResponse + varbindListLength; i++)
                     {
                         int tmpIndex = iteratorResponse;
                         if (response.Length == tmpIndex) break;
@@ -782,11 +779,9 @@ namespace SNMPDiagWPF
                         datalength = GetLengthAndIndex(tmpIndex, out datastart);    //длина оставшихся данных
                         if (!HasBytes(datastart, datalength))
                             return snmpRespondList;
-                        object readResult = "";
-
                         // Unknown value types yield null, which is still added so positions
                         // stay aligned with the request.
-                        readResult = GetSnmpValue(valueType);
+                        object readResult = GetSnmpValue(valueType);
 
                         iteratorResponse = next;            //переход к след. объекту
 
@@ -822,17 +817,17 @@ namespace SNMPDiagWPF
         }
 
         /// <summary>
-        /// Returns the BER length at index and sets tempIndex past the length field. When bytes are
-        /// missing it returns 0 with tempIndex at the end, which stops the caller's checks.
+        /// Returns the BER length at index and sets nextIndex past the length field. When bytes are
+        /// missing it returns 0 with nextIndex at the end, which stops the caller's checks.
         /// </summary>
-        private int GetLengthAndIndex(int index, out int tempIndex)
+        private int GetLengthAndIndex(int index, out int nextIndex)
         {
             int length  =   0;
-            tempIndex = index;
+            nextIndex = index;
 
             if (!HasBytes(index, 1))
             {
-                tempIndex = response.Length;
+                nextIndex = response.Length;
                 return 0;
             }
 
@@ -840,17 +835,17 @@ namespace SNMPDiagWPF
             {
                 if (!HasBytes(index + 1, response[index] - 0x80))
                 {
-                    tempIndex = response.Length;
+                    nextIndex = response.Length;
                     return 0;
                 }
 
                 length = GetIntLengthByByte(index);
-                tempIndex = tempIndex + ((response[index] - 0x80) + 1);
+                nextIndex = nextIndex + ((response[index] - 0x80) + 1);
             }
             else
             {
                 length = response[index];
-                tempIndex += 1;
+                nextIndex += 1;
             }
 
             return length;
