@@ -11,7 +11,7 @@ namespace SNMPDiagWPF.Classes.BootClass
         /// The local IPv4 address on the device's subnet, which the boot socket binds to; the
         /// loopback address for a device on loopback, and any address when no interface matches.
         /// </summary>
-        public static IPAddress FindBroadcastIP(IPAddress deviceIp)
+        public static IPAddress FindLocalIP(IPAddress deviceIp)
         {
             if (IPAddress.IsLoopback(deviceIp))
                 return IPAddress.Loopback;

@@ -1,7 +1,7 @@
 // DeviceAgent: a stand-in for the device itself, for testing SNMPDiagWPF without hardware.
 // This file holds its two sides: the SNMPv1 agent (GetRequest -> GetResponse) and the device side
 // of the UDP boot protocol, both written from what src/Connection.cs and
-// src/UDPDeviceReset/StatusPPSForm.xaml.cs send and check.
+// src/UDPDeviceReset/BootDeviceEth.cs send and check.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -140,7 +140,7 @@ namespace UDPDeviceReset
 				if (MainEvent.WaitOne(100))
 					return false;
 			}
-			UdpBootStart startM = new UdpBootStart
+			UdpBootStart startByAddress = new UdpBootStart
 			{
 				serial = uint.MaxValue,
 				boot = ((uint)'t' << 24) | ((uint)'o' << 16) | ((uint)'o' << 8) | 'b',
@@ -148,7 +148,7 @@ namespace UDPDeviceReset
 				IP = BitConverter.ToUInt32(_ip.GetAddressBytes(), 0),
 				password = passwd,
 			};
-			UdpBootStart startU = new UdpBootStart
+			UdpBootStart startBySerial = new UdpBootStart
 			{
 				serial = SerialNumber,
 				boot = ((uint)'t' << 24) | ((uint)'o' << 16) | ((uint)'o' << 8) | 'b',
@@ -165,12 +165,12 @@ namespace UDPDeviceReset
 				// by address carries serial uint.MaxValue instead.
 				if (ConnectionFromSN)
 				{
-					var data = startU.ToByteArray();
-					UdpWrite(data, data.Length, true);
+					var serialPacket = startBySerial.ToByteArray();
+					UdpWrite(serialPacket, serialPacket.Length, true);
 				}
 
-				var data1 = startM.ToByteArray();
-				UdpWrite(data1, data1.Length);
+				var addressPacket = startByAddress.ToByteArray();
+				UdpWrite(addressPacket, addressPacket.Length);
 
 				if (UdpRx(500))
 				{
@@ -321,7 +321,7 @@ namespace UDPDeviceReset
 				MulticastLoopback = true
 			};
 			_udpPort = GetAvailablePort(60000);
-			_udp.Client.Bind(new System.Net.IPEndPoint(SNMPDiagWPF.Classes.BootClass.Network.FindBroadcastIP(_ip), _udpPort));
+			_udp.Client.Bind(new System.Net.IPEndPoint(SNMPDiagWPF.Classes.BootClass.Network.FindLocalIP(_ip), _udpPort));
 		}
 
 		public System.Net.IPAddress GetIPAddress()
@@ -344,11 +344,11 @@ namespace UDPDeviceReset
 			_udp = null;
 		}
 
-		protected void UdpWrite(byte[] data, int count, bool multicast = false)
+		protected void UdpWrite(byte[] data, int count, bool broadcast = false)
 		{
 			_rxLen = 0;
 
-			var ip = multicast ? System.Net.IPAddress.Broadcast : _ip;
+			var ip = broadcast ? System.Net.IPAddress.Broadcast : _ip;
 			var endPoint = new System.Net.IPEndPoint(ip, UdpPort);
 			var udp = _udp;
 			// The receive is armed before the send, so a fast reply is not lost. These packets are
@@ -441,10 +441,10 @@ namespace UDPDeviceReset
 					return false;
 				if (cmd.ID != IdIP)
 					return false;
-				var head = Marshal.SizeOf(cmd);
+				var headerSize = Marshal.SizeOf(cmd);
 				// For example, cmd_len 4 means _rxLen must be 12 + 4 + 2 = 18. When _rxLen is 0
 				// after a send failure, this check fails.
-				if (_rxLen != head + cmd.cmd_len + 2)
+				if (_rxLen != headerSize + cmd.cmd_len + 2)
 					return false;
 				if (_rxLen > 1500)
 					return false;
@@ -464,7 +464,7 @@ namespace UDPDeviceReset
 						// The reply is a header with cmd_len 4, then the hashed challenge at
 						// offset 12. UdpTx appends the CRC at offset 16 for 18 bytes in all.
 						bw.Write(txCmd.cmd);
-						uint challenge = BitConverter.ToUInt32(_rxBuf, head);
+						uint challenge = BitConverter.ToUInt32(_rxBuf, headerSize);
 						challenge = FindHash(challenge, IdIP);
 						bw.Write(challenge);
 					}
@@ -519,26 +519,26 @@ namespace UDPDeviceReset
 		public virtual void Reset () => EthReset();
 
 		/// <summary>
-		/// src is word with its 32 bits reversed, built by swapping bits, pairs, nibbles, bytes and
-		/// then halves. For example, 0x00000001 becomes 0x80000000.
+		/// reversed is word with its 32 bits reversed, built by swapping bits, pairs, nibbles, bytes
+		/// and then halves. For example, 0x00000001 becomes 0x80000000.
 		/// </summary>
 		protected uint FindHash(uint word, uint id)
 		{
-			var src = word;
-			src = ((src & 0x55555555) << 1) | ((src & 0xAAAAAAAA) >> 1);
-			src = ((src & 0x33333333) << 2) | ((src & 0xCCCCCCCC) >> 2);
-			src = ((src & 0x0f0f0f0f) << 4) | ((src & 0xF0F0F0F0) >> 4);
-			src = ((src & 0x00ff00ff) << 8) | ((src & 0xFF00FF00) >> 8);
-			src = ((src & 0x0000ffff) << 16) | ((src & 0xFFFF0000) >> 16);
+			var reversed = word;
+			reversed = ((reversed & 0x55555555) << 1) | ((reversed & 0xAAAAAAAA) >> 1);
+			reversed = ((reversed & 0x33333333) << 2) | ((reversed & 0xCCCCCCCC) >> 2);
+			reversed = ((reversed & 0x0f0f0f0f) << 4) | ((reversed & 0xF0F0F0F0) >> 4);
+			reversed = ((reversed & 0x00ff00ff) << 8) | ((reversed & 0xFF00FF00) >> 8);
+			reversed = ((reversed & 0x0000ffff) << 16) | ((reversed & 0xFFFF0000) >> 16);
 			var res = 0u;
 			for (int i = 0; i < 32; ++i)
 			{
 				// This uses uint arithmetic that wraps modulo 2^32 in the default unchecked
-				// context. After 32 left shifts, word and src are both 0.
+				// context. After 32 left shifts, word and reversed are both 0.
 				res += word * id;
-				res -= src * (~id);
+				res -= reversed * (~id);
 				word <<= 1;
-				src <<= 1;
+				reversed <<= 1;
 			}
 			return res;
 		}
