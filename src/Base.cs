@@ -1437,15 +1437,15 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 3:
+                    case (int)DeviceID.encs3m:
                         if (CommonInfo.Firmware < 30 || CommonInfo.Firmsubver < 7)
                         {
                             return false;
                         }
                         return true;
 
-                    case 6:
-                    case 7:
+                    case (int)DeviceID.encm3:
+                    case (int)DeviceID.encs3mEX:
                         return true;
                 }
                 return false;
@@ -1462,13 +1462,13 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 3:
+                    case (int)DeviceID.encs3m:
                         if (CommonInfo.Firmware < 30 || CommonInfo.Firmsubver < 20 || CommonInfo.SettingVersion < 30)
                         {
                             return false;
                         }
                         return true;
-                    case 7:
+                    case (int)DeviceID.encs3mEX:
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 4 || CommonInfo.SettingVersion < 7)
                         {
                             return false;
@@ -1489,25 +1489,25 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 3:
+                    case (int)DeviceID.encs3m:
                         if (CommonInfo.Firmware < 30 || CommonInfo.Firmsubver < 20 || CommonInfo.SettingVersion < 30)
                         {
                             return false;
                         }
                         return true;
-                    case 7:
+                    case (int)DeviceID.encs3mEX:
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 9 || CommonInfo.SettingVersion < 15)
                         {
                             return false;
                         }
                         return true;
-                    case 6:
+                    case (int)DeviceID.encm3:
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 23 || CommonInfo.SettingVersion < 20)
                         {
                             return false;
                         }
                         return true;
-                    case 28:
+                    case (int)DeviceID.encsBkv:
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 20 || CommonInfo.SettingVersion < 4)
                         {
                             return false;
@@ -1527,7 +1527,7 @@ namespace SNMPDiagWPF
         {
             get
             {
-                if (CommonInfo.DevId == 28)
+                if (CommonInfo.DevId == (int)DeviceID.encsBkv)
                 {
                     if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver >= 20 || CommonInfo.SettingVersion >= 4)
                     {
@@ -1635,7 +1635,7 @@ namespace SNMPDiagWPF
         {
             if (Item.IfDescr.Contains("485") || Item.IfDescr.Contains("232"))
             {
-                if (CommonInfo.DevId == 3)
+                if (CommonInfo.DevId == (int)DeviceID.encs3m)
                 {
                     // For DevId 3 the COM label counts down from 10: position 1 gives "10" and
                     // position 4 gives "7".
@@ -1666,7 +1666,7 @@ namespace SNMPDiagWPF
                 }
                 // For DevId 6 the labels are fixed by port name: a "232" port gets 1, "485-1" gets
                 // 2 and "485-2" gets 3.
-                if (CommonInfo.DevId == 6)
+                if (CommonInfo.DevId == (int)DeviceID.encm3)
                 {
                     if (Item.IfDescr.Contains("232"))
                     {
@@ -1682,7 +1682,7 @@ namespace SNMPDiagWPF
                     }
                 }
                 // For DevId 7 the COM label is the interface's position.
-                if (CommonInfo.DevId == 7)
+                if (CommonInfo.DevId == (int)DeviceID.encs3mEX)
                 {
                     Item.IfCOM = (comNumber++).ToString();
                 }
@@ -1705,7 +1705,7 @@ namespace SNMPDiagWPF
                 conn.ResetOidForRequest();
 
                 // The MAC column is queued only for DevId 6.
-                IsMacExists = CommonInfo.DevId == 6 ? true : false;
+                IsMacExists = CommonInfo.DevId == (int)DeviceID.encm3;
                 for (int i = 1; i <= CommonInfo.InterfaceCount; i++)
                 {
                     conn.AddOidForRequest(OidENCS.oidifIndex, string.Format("1.{0}", i));
@@ -1747,7 +1747,7 @@ namespace SNMPDiagWPF
                     Interfaces[i].IfIndex = (int)val[i * divider]; Interfaces[i].IfDescr = val[i * divider + 1].ToString();
                     // DevId 21 keeps device descriptions unchanged. The position passed in is
                     // 1-based.
-                    if (CommonInfo.DevId != 21)
+                    if (CommonInfo.DevId != (int)DeviceID.enipPMU)
                     {
                         InterfaceDescriptionParse(Interfaces[i], i + 1);
                     }
@@ -1903,8 +1903,8 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 3:
-                    case 8:
+                    case (int)DeviceID.encs3m:
+                    case (int)DeviceID.enmuD:
                         return 2;
                 }
                 return 4;
@@ -2616,7 +2616,7 @@ namespace SNMPDiagWPF
 
             // DevId 21 reads position from the OidPMU set. The satellite table below always uses
             // OidENCS.
-            if (CommonInfo.DevId == 21)
+            if (CommonInfo.DevId == (int)DeviceID.enipPMU)
             {
                 conn.AddOidForRequest(OidPMU.oidESgpsStatusLatitude, "");
                 conn.AddOidForRequest(OidPMU.oidESgpsStatusLongitude, "");
@@ -2783,7 +2783,7 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 7:
+                    case (int)DeviceID.encs3mEX:
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 9 || CommonInfo.SettingVersion < 15)
                         {
                             return false;
@@ -3221,7 +3221,7 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 3:
+                    case (int)DeviceID.encs3m:
                         SynchEnch_hw4();
                         GetTime();
                         break;
@@ -3397,7 +3397,7 @@ namespace SNMPDiagWPF
         private static void GetDiagnostic()
         {
             // DevId 34 uses the ECIT set; every other device uses the PMU set.
-            if (CommonInfo.DevId == 34) GetDiagnosticECIT();
+            if (CommonInfo.DevId == (int)DeviceID.ecit) GetDiagnosticECIT();
             else GetDiagnosticPMU();
         }
 

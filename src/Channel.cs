@@ -190,7 +190,7 @@ namespace SNMPDiagWPF
         #endregion //DiagChannelStateString
 
         private bool SupportParseNameLAN =>
-            DevType == 8;
+            DevType == (int)DeviceID.enmuD;
 
         #region Update
         public bool Update
@@ -259,7 +259,7 @@ namespace SNMPDiagWPF
             {
                 tmparr2[0] = tmparr2[0].Replace("eth", "LAN");
                 // The text after '-' must be an integer, or int.Parse throws.
-                tmparr2[1] = (int.Parse(tmparr2[1]) + (CommonInfo.DevId == 8 ? 0 : 1)).ToString();
+                tmparr2[1] = (int.Parse(tmparr2[1]) + (CommonInfo.DevId == (int)DeviceID.enmuD ? 0 : 1)).ToString();
             }
 
             return ((tmparr2.Length > 1 ? tmparr2[0] + "-" + tmparr2[1] : tmparr2[0]) + (tmparr1.Length > 1 ? ("/" + tmparr1[tmparr1.Length - 1]) : "")).Replace("rs", "rs-").ToUpper();

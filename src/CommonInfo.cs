@@ -78,7 +78,7 @@ namespace SNMPDiagWPF
                 Name = NameSplitDevice?.Length >= 1 ? NameParse(NameSplitDevice[0]) : null;
                 // Device 34 carries an extra token after the name. It is appended here, and the
                 // serial moves to index 2.
-                Name += DevId == 34 ? " " + NameSplitDevice[1] : string.Empty;
+                Name += DevId == (int)DeviceID.ecit ? " " + NameSplitDevice[1] : string.Empty;
 
                 SerialNumber = GetSerialNumber;
                 HardwareShort = GetHardwareShort;
@@ -92,7 +92,7 @@ namespace SNMPDiagWPF
                 if (NameSplitDevice is null) return "n/a";
                 // A slot equal to uint.MaxValue ("4294967295") marks an unknown serial and yields
                 // "?".
-                if (DevId == 34)
+                if (DevId == (int)DeviceID.ecit)
                     return NameSplitDevice.Length >= 3 && NameSplitDevice[2].Equals(uint.MaxValue.ToString()) ? "?" : NameSplitDevice[2];
                 return NameSplitDevice.Length >= 2 && NameSplitDevice[1].Equals(uint.MaxValue.ToString()) ? "?" : NameSplitDevice[1];
 

@@ -34,7 +34,7 @@ namespace SNMPDiagWPF
             {
                 // Any failure while building or saving is shown; device id 34 (ECIT) gets its own
                 // message.
-                if (CommonInfo.DevId.Equals(34))
+                if (CommonInfo.DevId.Equals((int)DeviceID.ecit))
                     MessageBox.Show(Localization.EcitReportSaveMessage);
                 else
                     MessageBox.Show(ex.Message, Localization.SaveReportFileFailed, MessageBoxButton.OK, MessageBoxImage.Warning);

@@ -756,7 +756,7 @@ namespace SNMPDiagWPF
 
         private bool SupportParseNameLAN
         {
-            get => DevType == 8;
+            get => DevType == (int)DeviceID.enmuD;
         }
 
         public TcpSocket() { }

@@ -920,7 +920,7 @@ namespace SNMPDiagWPF
         /// </summary>
         public string[] PtpLanHeaderEth
         {
-            get => CommonInfo.DevId == 28 ?
+            get => CommonInfo.DevId == (int)DeviceID.encsBkv ?
                 new string[] { "LAN 1 P2P Delay", "LAN 2 P2P Delay" } : 
                 new string[] { "LAN A P2P Delay", "LAN B P2P Delay" };
         }
@@ -1596,22 +1596,22 @@ namespace SNMPDiagWPF
             {
                 switch (CommonInfo.DevId)
                 {
-                    case 3:
+                    case (int)DeviceID.encs3m:
                         RstpLanVisibility = false;
                         if (CommonInfo.Firmware < 30 || CommonInfo.Firmsubver < 16 || CommonInfo.SettingVersion < 29)
                             return false;
                         else
                             return true;
-                    case 7:
+                    case (int)DeviceID.encs3mEX:
                         RstpLanVisibility = true;
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 6 || CommonInfo.SettingVersion < 11)
                             return false;
                         else
                             return true;
-                    case 31:
-                    case 32:
-                    case 33:
-                    case 34:
+                    case (int)DeviceID.enmuAv31:
+                    case (int)DeviceID.enmuAv32:
+                    case (int)DeviceID.enmuAv33:
+                    case (int)DeviceID.ecit:
                         RstpLanVisibility = false;
                         if (CommonInfo.Firmware < 1 || CommonInfo.Firmsubver < 6 || CommonInfo.SettingVersion < 5)
                             return false;
@@ -1673,32 +1673,32 @@ namespace SNMPDiagWPF
 
             switch (CommonInfo.DevId)
             {
-                case 3://ENKS BЭ
+                case (int)DeviceID.encs3m://ENKS BЭ
                     VisibilityENCS();
                     break;
-                case 8://ENMU-D
+                case (int)DeviceID.enmuD://ENMU-D
                     VisibilityENMUD();
                     break;
-                case 6://ENCM
+                case (int)DeviceID.encm3://ENCM
                     VisibilityENCM();
                     break;
-                case 7://ENKS-3MEX
+                case (int)DeviceID.encs3mEX://ENKS-3MEX
                     VisibilityENCS_EX();
                     break;
-                case 28://ENCS-BKV
+                case (int)DeviceID.encsBkv://ENCS-BKV
                     VisibilityENCSBKV();
                     break;
-                case 31:
-                case 32:
-                case 33://ENMU-А Новый
+                case (int)DeviceID.enmuAv31:
+                case (int)DeviceID.enmuAv32:
+                case (int)DeviceID.enmuAv33://ENMU-А Новый
                     VisibilityENMU();
                     break;
                 // DevId 34 gets the ENMU tabs plus the ECIT extras; both methods set tab index 5.
-                case 34:
+                case (int)DeviceID.ecit:
                     VisibilityENMU();
                     VisibilityECIT();
                     break;
-                case 21:
+                case (int)DeviceID.enipPMU:
                     VisibilityPMU(CommonInfo.Firmware);
                     break;
                 default:
@@ -2475,22 +2475,22 @@ namespace SNMPDiagWPF
             CurrentTimerStatus = default(TimeSpan);
             switch (DevID)
             {
-                case 3:
+                case (int)DeviceID.encs3m:
                     ResetDeviceClass.ENKSReset(device, IP.ToString(), Password);
                     break;
-                case 8:
+                case (int)DeviceID.enmuD:
                     ResetDeviceClass.ENMUDReset(device, IP.ToString(), Password);
                     break;
-                case 6:
+                case (int)DeviceID.encm3:
                     ResetDeviceClass.ENKMReset(device, IP.ToString(), Password);
                     break;
-                case 7:
+                case (int)DeviceID.encs3mEX:
                     ResetDeviceClass.ENKSReset(device, IP.ToString(), Password);
                     break;
-                case 28:
+                case (int)DeviceID.encsBkv:
                     ResetDeviceClass.BKVReset(device, IP.ToString(), Password);
                     break;
-                case 31:
+                case (int)DeviceID.enmuAv31:
                     ResetDeviceClass.ENMUAReset(device, IP.ToString(), Password);
                     break;
             }
@@ -2556,7 +2556,7 @@ namespace SNMPDiagWPF
         /// </summary>
         private void WritePTPv2Log(Dispatcher d)
         {
-            if (CommonInfo.DevId == 28 || CommonInfo.DevId == 31) Base.GetEnmuCommon();
+            if (CommonInfo.DevId == (int)DeviceID.encsBkv || CommonInfo.DevId == (int)DeviceID.enmuAv31) Base.GetEnmuCommon();
             ExportPTPCSV(d, !Base.enmuTabExpander);
         }
 
@@ -2566,7 +2566,7 @@ namespace SNMPDiagWPF
         /// </summary>
         private void WritePPSLog(Dispatcher d)
         {
-            if (CommonInfo.DevId == 28)
+            if (CommonInfo.DevId == (int)DeviceID.encsBkv)
             {
                 try
                 {
@@ -2589,7 +2589,7 @@ namespace SNMPDiagWPF
         private void WriteQuarzLog(Dispatcher d)
         {
             var tabName = d.Invoke(() => Base.CurrentTab?.Name);
-            if (CommonInfo.DevId == 28 && tabName != "quarz")
+            if (CommonInfo.DevId == (int)DeviceID.encsBkv && tabName != "quarz")
                 Base.GetPPSQuarzDiag();
             ExportCSVQuarz(d, !Base.enmuTabExpander);
         }
