@@ -3616,9 +3616,9 @@ namespace SNMPDiagWPF
             {
                 switch (CurrentTab?.Name)
                 {
-                    case "iftab": IfTabProgressBarVisibility = true; return;
-                    case "chnltab": ChannelTabProgressBarVisibility = true; return;
-                    case "tcptabletab": TcpTableTabProgressBarVisibility = true; return;
+                    case tbNames.iftab: IfTabProgressBarVisibility = true; return;
+                    case tbNames.chnltab: ChannelTabProgressBarVisibility = true; return;
+                    case tbNames.tcptabletab: TcpTableTabProgressBarVisibility = true; return;
                     default: return;
                 }
             }

@@ -277,7 +277,7 @@ namespace SNMPDiagWPF
                     // Here the new table is created before the title rows, so the titles span this
                     // table's own columns. (6, 15, 100) gives 615 plus a filler of 135, which is 8
                     // columns.
-                    case "iftab":
+                    case tbNames.iftab:
                         {
                             currentRowGroup = new TableRowGroup();
 
@@ -314,7 +314,7 @@ namespace SNMPDiagWPF
                         }
 
                     // (10, 15, 65) gives 15 + 650 = 665 plus a filler of 85, which is 12 columns.
-                    case "chnltab":
+                    case tbNames.chnltab:
                         {
                             currentRowGroup = new TableRowGroup();
                             CreateTableColumns(10, 15, 65, currentRowGroup);
@@ -359,7 +359,7 @@ namespace SNMPDiagWPF
 
                     // (2, 300, 300) gives 3 columns totalling 900, which is over MaxWidth. No
                     // filler is added, so this table is wider than the others.
-                    case "gsmencm":
+                    case tbNames.gsmencm:
                         {
                             currentRowGroup = new TableRowGroup();
                             CreateTableColumns(2, 300, 300, currentRowGroup);
@@ -504,7 +504,7 @@ namespace SNMPDiagWPF
                     // information table. Moving these three lines below CreateTableColumns would
                     // change which table shows the title. The same ordering is used by several
                     // cases below.
-                    case "gpstab":
+                    case tbNames.gpstab:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Format(Properties.Localization.gpsglonnass), 15, ReportTable.Columns.Count));
@@ -558,7 +558,7 @@ namespace SNMPDiagWPF
 
                     // The title rows go to the end of the previous section's table, because the
                     // new group is made only afterwards.
-                    case "enmutab":
+                    case tbNames.enmutab:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow($"PTP Slave", 15, ReportTable.Columns.Count));
@@ -1008,7 +1008,7 @@ namespace SNMPDiagWPF
 
                     // (14, 15, 58) gives 15 + 812 = 827, which is over MaxWidth, so there is no
                     // filler and 15 columns.
-                    case "tcptabletab":
+                    case tbNames.tcptabletab:
                         {
                             currentRowGroup = new TableRowGroup();
                             CreateTableColumns(14, 15, 58, currentRowGroup);
@@ -1060,7 +1060,7 @@ namespace SNMPDiagWPF
 
                     // The title rows go to the end of the previous section's table before the new
                     // group is made.
-                    case "diagpmu":
+                    case tbNames.diagpmu:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow($"{Properties.Localization.diagnostic} PMU", 15, ReportTable.Columns.Count));
@@ -1123,7 +1123,7 @@ namespace SNMPDiagWPF
 
                     // The title rows land in the previous section's table. (3, 100, 100) gives 400
                     // plus a filler of 350, which is 5 columns.
-                    case "filterpmu":
+                    case tbNames.filterpmu:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Format(Properties.Localization.pmufilter), 15, ReportTable.Columns.Count));
@@ -1153,7 +1153,7 @@ namespace SNMPDiagWPF
                     // The title rows land in the previous section's table. (3, 100, 100) gives 4
                     // columns plus a filler of 350, which is 5 columns. The header uses four of
                     // them.
-                    case "meas":
+                    case tbNames.meas:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Format(Properties.Localization.measurement + " PMU"), 15, ReportTable.Columns.Count));
@@ -1184,7 +1184,7 @@ namespace SNMPDiagWPF
 
                     // The title rows land in the previous section's table. The rows below show the
                     // raw counters under their field names.
-                    case "diagencsbkv":
+                    case tbNames.diagencsbkv:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Format(Properties.Localization.diagnostic), 15, ReportTable.Columns.Count));
@@ -1251,7 +1251,7 @@ namespace SNMPDiagWPF
 
                     // The title rows land in the previous section's table. (4, 100, 100) gives 500
                     // plus a filler of 250, which is 6 columns.
-                    case "ptpgnss":
+                    case tbNames.ptpgnss:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Format(Properties.Localization.ptpgnss), 15, ReportTable.Columns.Count));
@@ -1288,7 +1288,7 @@ namespace SNMPDiagWPF
 
                     // The title rows land in the previous section's table. (2, 100, 100) gives 300
                     // plus a filler of 450.
-                    case "quarz":
+                    case tbNames.quarz:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(string.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow($"Quarz", 15, ReportTable.Columns.Count));
@@ -1318,7 +1318,7 @@ namespace SNMPDiagWPF
                     // Unlike its neighbours, this case creates the new table before the title, so
                     // the title spans this table. (2, 200, 200) gives 600 plus a filler of 150,
                     // which is 4 columns.
-                    case "rstp":
+                    case tbNames.rstp:
                         {
                             currentRowGroup = new TableRowGroup();
                             CreateTableColumns(2, 200, 200, currentRowGroup);
@@ -1411,7 +1411,7 @@ namespace SNMPDiagWPF
 
                     // This case is separate from "gsmencm" and shows only the modem state and
                     // address. Its title rows land in the previous section's table.
-                    case "gsmencs":
+                    case tbNames.gsmencs:
                         {
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Empty, 10, ReportTable.Columns.Count));
                             currentRowGroup.Rows.Add(CreateHeaderRow(String.Format("GSM"), 15, ReportTable.Columns.Count));
@@ -1429,7 +1429,7 @@ namespace SNMPDiagWPF
                             break;
                         }
 
-                    case "tcoprosa":
+                    case tbNames.tcoprosa:
                         {
                             // (4, 15, 100) gives 415 plus a filler of 335, which is 6 columns.
                             currentRowGroup = new TableRowGroup();
@@ -1461,7 +1461,7 @@ namespace SNMPDiagWPF
                             break;
                         }
 
-                    case "tctable":
+                    case tbNames.tctable:
                         {
                             // (3, 15, 100) gives 315 plus a filler of 435, which is 5 columns.
                             currentRowGroup = new TableRowGroup();
@@ -1489,7 +1489,7 @@ namespace SNMPDiagWPF
                             break;
                         }
 
-                    case "titable":
+                    case tbNames.titable:
                         {
                             // (3, 15, 100) gives 315 plus a filler of 435, which is 5 columns.
                             currentRowGroup = new TableRowGroup();
@@ -1519,7 +1519,7 @@ namespace SNMPDiagWPF
                             break;
                         }
 
-                    case "ecittctable":
+                    case tbNames.ecittctable:
                         {
                             // (2, 15, 100) gives 215 plus a filler of 535, which is 4 columns.
                             currentRowGroup = new TableRowGroup();
@@ -1545,7 +1545,7 @@ namespace SNMPDiagWPF
                             break;
                         }
 
-                    case "ecitstattable":
+                    case tbNames.ecitstattable:
                         {
                             // (4, 15, 100) gives 415 plus a filler of 335, which is 6 columns.
                             currentRowGroup = new TableRowGroup();

@@ -1921,7 +1921,7 @@ namespace SNMPDiagWPF
         {
             // The GSM graph only updates while the gsmencm tab is current and the graph is
             // enabled.
-            if (Base.CurrentTab?.Name == "gsmencm" && EnableGSMConnection) {Graph(); }
+            if (Base.CurrentTab?.Name == tbNames.gsmencm && EnableGSMConnection) {Graph(); }
         }
 
         /// <summary>
@@ -1940,7 +1940,7 @@ namespace SNMPDiagWPF
                     plot.InvalidatePlot(false);
                     currentTabName = Base.CurrentTab.Name;
                 });
-                if (currentTabName == "ptpgnss" && EnablePPSGraph)
+                if (currentTabName == tbNames.ptpgnss && EnablePPSGraph)
                 {
                     // Graph invalidates plot, so plot must point at the PPS plot before Graph(1)
                     // runs.
@@ -1948,7 +1948,7 @@ namespace SNMPDiagWPF
                     Graph(1);
                     StatusGraphsTimeAbsMax = StatusPPSGraphs.Count;
                 }
-                if (currentTabName == "quarz" && EnableQuarzGraph)
+                if (currentTabName == tbNames.quarz && EnableQuarzGraph)
                 {
                     plot = QuarzPlot;
                     // The quartz graph runs entirely on the UI thread, and the dispatcher calls
@@ -2570,7 +2570,7 @@ namespace SNMPDiagWPF
             {
                 try
                 {
-                    if (dispather.Invoke(() => Base.CurrentTab.Name) != "ptpgnss")
+                    if (dispather.Invoke(() => Base.CurrentTab.Name) != tbNames.ptpgnss)
                     {
                         Base.GetPPSdiag();
                     }
@@ -2589,7 +2589,7 @@ namespace SNMPDiagWPF
         private void WriteQuarzLog(Dispatcher d)
         {
             var tabName = d.Invoke(() => Base.CurrentTab?.Name);
-            if (CommonInfo.DevId == (int)DeviceID.encsBkv && tabName != "quarz")
+            if (CommonInfo.DevId == (int)DeviceID.encsBkv && tabName != tbNames.quarz)
                 Base.GetPPSQuarzDiag();
             ExportCSVQuarz(d, !Base.enmuTabExpander);
         }
