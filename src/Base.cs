@@ -38,7 +38,7 @@ namespace SNMPDiagWPF
         private static int progressMaximum = 100;
         private static double _RequestTimeSecond;
         private static bool _IsPacketResponse = true;
-        private static int maxOidInPAcket = 25 ;
+        private static int maxOidInPacket = 25;
         private static bool isMacExists = false;
         private static string _community = "public";
         private static ObservableCollection<Interface> interfacesList;
@@ -201,13 +201,13 @@ namespace SNMPDiagWPF
             }
         }
 
-        public static int MaxOidInPAcket
+        public static int MaxOidInPacket
         {
-            get => maxOidInPAcket;
+            get => maxOidInPacket;
             set
             {
-                maxOidInPAcket = value;
-                OnStaticPropertyChanged("MaxOidInPAcket");
+                maxOidInPacket = value;
+                OnStaticPropertyChanged("MaxOidInPacket");
             }
         }
 
@@ -1398,17 +1398,17 @@ namespace SNMPDiagWPF
             ProgressMaximum = 10240;
             ProgressValue = 0;
             List<object> tc_value = new List<object>();
-            int emptyLogIndex = 1;
-            for (int conet = 0; conet < 21; conet ++)
+            int recordIndex = 1;
+            for (int packet = 0; packet < 21; packet++)
             {
                 conn.ResetOidForRequest();
-                for (; emptyLogIndex <= 500 * (conet + 1); emptyLogIndex++)
+                for (; recordIndex <= 500 * (packet + 1); recordIndex++)
                 {
-                    conn.AddOidForRequest(Iec61850Archive.tc61850ArchiveTable, string.Format("1.1.{0}", emptyLogIndex));
-                    conn.AddOidForRequest(Iec61850Archive.tc61850ArchiveTable, string.Format("1.2.{0}", emptyLogIndex));
-                    if (emptyLogIndex == 20480)
+                    conn.AddOidForRequest(Iec61850Archive.tc61850ArchiveTable, string.Format("1.1.{0}", recordIndex));
+                    conn.AddOidForRequest(Iec61850Archive.tc61850ArchiveTable, string.Format("1.2.{0}", recordIndex));
+                    if (recordIndex == 20480)
                         break;
-                    ProgressValue = emptyLogIndex;
+                    ProgressValue = recordIndex;
                 }
                 tc_value.AddRange(conn.SnmpPacketRequest());
             }
@@ -1726,7 +1726,7 @@ namespace SNMPDiagWPF
 
                 // Each interface takes 5 values with the MAC column and 4 without. With no MAC,
                 // interface index 1 reads val[4] to val[7].
-                int divider = IsMacExists ? 5 : 4;
+                int valuesPerInterface = IsMacExists ? 5 : 4;
 
                 if (Interfaces.Count != CommonInfo.InterfaceCount)
                 {
@@ -1737,24 +1737,24 @@ namespace SNMPDiagWPF
                     }
                 }
 
-                if (Interfaces.Count * divider != val.Length)
+                if (Interfaces.Count * valuesPerInterface != val.Length)
                 {
                     return;
                 }
 
                 for (int i = 0; i < CommonInfo.InterfaceCount; i++)
                 {
-                    Interfaces[i].IfIndex = (int)val[i * divider]; Interfaces[i].IfDescr = val[i * divider + 1].ToString();
+                    Interfaces[i].IfIndex = (int)val[i * valuesPerInterface]; Interfaces[i].IfDescr = val[i * valuesPerInterface + 1].ToString();
                     // DevId 21 keeps device descriptions unchanged. The position passed in is
                     // 1-based.
                     if (CommonInfo.DevId != (int)DeviceID.enipPMU)
                     {
                         InterfaceDescriptionParse(Interfaces[i], i + 1);
                     }
-                    Interfaces[i].IfInOctets = val[i * divider + 2].ToString(); Interfaces[i].IfOutOctets = val[i * divider + 3].ToString();
+                    Interfaces[i].IfInOctets = val[i * valuesPerInterface + 2].ToString(); Interfaces[i].IfOutOctets = val[i * valuesPerInterface + 3].ToString();
                     if (isMacExists)
                     {
-                        Interfaces[i].IfPhysAddress = Parser.ParseReq(val[i * divider + 4].ToString());
+                        Interfaces[i].IfPhysAddress = Parser.ParseReq(val[i * valuesPerInterface + 4].ToString());
                     }
                 }
             }
@@ -1809,24 +1809,24 @@ namespace SNMPDiagWPF
             get => _rstpTopologyChangeTime;
             set
             {
-                string[] tmpVal = value.Split('.');
-                if (tmpVal.Length == 2)
+                string[] dayAndTime = value.Split('.');
+                if (dayAndTime.Length == 2)
                 {
-                    string days = tmpVal[0].Equals("0") ? string.Empty : tmpVal[0] + "d ";
-                    string[] time = tmpVal[1].Split(':');
-                    int n1 = 0, n2 = 0, n3 = 0;
-                    string s1 = "", s2 = "", s3 = "";
+                    string days = dayAndTime[0].Equals("0") ? string.Empty : dayAndTime[0] + "d ";
+                    string[] time = dayAndTime[1].Split(':');
+                    int hours = 0, minutes = 0, seconds = 0;
+                    string hoursText = "", minutesText = "", secondsText = "";
                     if (time.Length == 3)
                     {
-                        int.TryParse(time[0], out n1);
-                        int.TryParse(time[1], out n2);
-                        int.TryParse(time[2], out n3);
-                        s1 = n1 < 10 ? "0" + n1 : n1.ToString();
-                        s2 = n2 < 10 ? "0" + n2 : n2.ToString();
-                        s3 = n3 < 10 ? "0" + n3 : n3.ToString();
+                        int.TryParse(time[0], out hours);
+                        int.TryParse(time[1], out minutes);
+                        int.TryParse(time[2], out seconds);
+                        hoursText = hours < 10 ? "0" + hours : hours.ToString();
+                        minutesText = minutes < 10 ? "0" + minutes : minutes.ToString();
+                        secondsText = seconds < 10 ? "0" + seconds : seconds.ToString();
                     }
 
-                    _rstpTopologyChangeTime = days + s1 + ":" + s2 + ":" + s3;
+                    _rstpTopologyChangeTime = days + hoursText + ":" + minutesText + ":" + secondsText;
                 }
                 OnStaticPropertyChanged("RstpTopologyChangeTime");
             }
@@ -1883,7 +1883,7 @@ namespace SNMPDiagWPF
             set
             {
                 _isRstpEnabled = value;
-                OnStaticPropertyChanged("IsRstpEnabledVisibility");
+                OnStaticPropertyChanged("IsRstpDisabled");
                 OnStaticPropertyChanged("IsRstpEnabled");
             }
         }
@@ -1892,7 +1892,7 @@ namespace SNMPDiagWPF
         /// The inverse of IsRstpEnabled, for visibility bindings. The IsRstpEnabled setter
         /// announces both properties.
         /// </summary>
-        public static bool IsRstpEnabledVisibility
+        public static bool IsRstpDisabled
         {
             get => !IsRstpEnabled;
         }
@@ -2516,10 +2516,10 @@ namespace SNMPDiagWPF
                 GsmInfo.GsmFirmware3G = vals[i++].ToString();
                 GsmInfo.IMEI = vals[i++].ToString();
                 GsmInfo.MobileUptime = vals[i++].ToString();
-                object tmp = vals[i++];
+                object plmnReply = vals[i++];
                 // A bool reply means the read failed. It is treated as empty text, which fails
                 // TryParse, so the full name is set to empty.
-                string sPLMN = tmp is bool ? "" : tmp.ToString();
+                string sPLMN = plmnReply is bool ? "" : plmnReply.ToString();
                 // TryParse writes GsmInfo.gsmMobilePLMN directly and stores 0 when the text is not
                 // a number. Numeric text goes through GsmMobilePLMNNameString; anything else goes
                 // straight to the full name.
@@ -2700,9 +2700,7 @@ namespace SNMPDiagWPF
             }
             catch (Exception) { }
 
-            var gps_0 = GnssInfo.GpsStatusNumTrackSV.ToString();
-            var gps_6 = GnssInfo.gpsStatusNumSVsolution.ToString();
-            GnssInfo.GetSatUsed = gps_0 + " " + Localization.from + " " + gps_6;
+            GnssInfo.GetSatUsed = GnssInfo.GpsStatusNumTrackSV.ToString() + " " + Localization.from + " " + GnssInfo.gpsStatusNumSVsolution.ToString();
 
             OnStaticPropertyChanged("GnssInfo");
 
@@ -2748,9 +2746,9 @@ namespace SNMPDiagWPF
             }
         }
 
-        public static void GetSnmpLocation(bool flag)
+        public static void GetSnmpLocation(bool expandCommon)
         {
-            if (flag)
+            if (expandCommon)
             {
                 var val = conn.SnmpPacketRequest(OidCommon.oidLocation);
                 // A bool or int reply is shown as an empty location.
@@ -3292,18 +3290,18 @@ namespace SNMPDiagWPF
 
                 // A TabItem belongs to the UI thread, so its Name is read through the dispatcher
                 // from this polling thread.
-                string Name = dispatcher.Invoke(() => CurrentTab?.Name);
+                string tabName = dispatcher.Invoke(() => CurrentTab?.Name);
 
-                if (Name == null)
+                if (tabName == null)
                 {
                     // With no tab name, the index picks the n-th literal constant of tbNames in
                     // the order reflection returns them, and that order must match the tab order.
                     // An index of -1, or one past the last constant, throws into the catch below
                     // and skips this pass.
-                    Name = (from fi in typeof(tbNames).GetFields() where fi.IsLiteral select fi.Name).ToArray()[CurrentTabIndex];
+                    tabName = (from fi in typeof(tbNames).GetFields() where fi.IsLiteral select fi.Name).ToArray()[CurrentTabIndex];
                 }
 
-                switch (Name)
+                switch (tabName)
                 {
                     case tbNames.iftab:
                         GetInterfaces();

@@ -629,7 +629,7 @@ namespace SNMPDiagWPF
 
             List<string> resString = new List<string>();
 
-            // OIDs are sent in packets of Base.MaxOidInPAcket: with 10 per packet, 25 OIDs go as
+            // OIDs are sent in packets of Base.MaxOidInPacket: with 10 per packet, 25 OIDs go as
             // 10, 10 and 5. An empty array sends nothing and returns an empty list.
             for (int i = 0; i < oids.Length; i++)
             {
@@ -639,8 +639,8 @@ namespace SNMPDiagWPF
                 // && binds tighter than ||, so a packet is sent on the last OID or when it is
                 // full.
                 if (i == oids.Length - 1
-                    && resString.Count < Base.MaxOidInPAcket ||
-                    resString.Count == Base.MaxOidInPAcket)
+                    && resString.Count < Base.MaxOidInPacket ||
+                    resString.Count == Base.MaxOidInPacket)
                 {
                     responses.Add(new SnmpPacketResponse(GetResponse(request, resString)));
                     // Each OID of the packet is reported with the time the packet took, and the

@@ -940,7 +940,7 @@ namespace SNMPDiagWPF
             TimeOutText.Text = Setting.TimeOut.ToString();
             DelayText.Text = Setting.Delay.ToString();
             RespTimeOutText.Text = Setting.RespTimeOut.ToString();
-            MaxOidInPacket.Text = Base.MaxOidInPAcket.ToString();
+            MaxOidInPacket.Text = Base.MaxOidInPacket.ToString();
             Community.Text = Base.Community;
         }
 
@@ -954,7 +954,7 @@ namespace SNMPDiagWPF
             Setting.TimeOut = timeOut;
             Setting.Delay = delay;
             Setting.RespTimeOut = respTimeOut;
-            Base.MaxOidInPAcket = maxOidInPacket;
+            Base.MaxOidInPacket = maxOidInPacket;
             Base.Community = Community.Text;
             new SettingSaveLoad(Setting).Save();
             this.Close();
