@@ -29,7 +29,7 @@ namespace SNMPDiagWPF
         /// <summary>
         /// Start of the current polling cycle, written by the polling thread.
         /// </summary>
-        private DateTime t;
+        private DateTime cycleStart;
         private int dly;
         Thread poolThread;
         private Thread updateThread;
@@ -94,14 +94,14 @@ namespace SNMPDiagWPF
 
             ReadAllAndExportToFileCommand = new Command(ReadAllAndExportToFile);
 
-            OpenMapToBrowser = new AsyncCommand(OpenMapToBrowserCommand);
+            CopyCoordinatesCommand = new AsyncCommand(CopyCoordinates);
 
             // Replaces the field-initialised config with the stored settings; Delay, TimeOut and
             // the suggest timeout all read from it.
             ReadSettings();
             // Fills AllStatusCountTable with its 32 slots. ResetGraphData and AddStatusTimeChange
             // assign by index, so this must run before either of them.
-            ResetGSMStatusCount();
+            CreateGSMStatusCountSlots();
             OnPropertyChanged("DevTypeList");
         }
 
@@ -109,7 +109,7 @@ namespace SNMPDiagWPF
         /// Clipboard needs the UI thread, so the text is set through the dispatcher. The text is
         /// latitude and longitude separated by a space.
         /// </summary>
-        private void OpenMapToBrowserCommand(Dispatcher dispatcher)
+        private void CopyCoordinates(Dispatcher dispatcher)
         {
             if (GnssInfo.GpsStatusLongitude != null && GnssInfo.GpsStatusLatitude != null)
             {
@@ -673,10 +673,10 @@ namespace SNMPDiagWPF
         /// </summary>
         public bool AutoSaveQuarzLogChecked
         {
-            get => autoSaveLogChecked;
+            get => autoSaveQuarzLogChecked;
             set
             {
-                autoSaveLogChecked = value;
+                autoSaveQuarzLogChecked = value;
                 DateTimeQuarzTestStart = DateTime.Now;
                 OnPropertyChanged(nameof(AutoSaveQuarzLogChecked));
                 OnPropertyChanged(nameof(AutoSaveLogVisibility));
@@ -1015,8 +1015,8 @@ namespace SNMPDiagWPF
         /// <summary>
         /// -1 means no SIM reading yet, so the first reading counts as a switch.
         /// </summary>
-        private double simIDtmp = -1;
-        private DateTime simTimetmp = DateTime.Now;
+        private double lastSimID = -1;
+        private DateTime lastSimChangeTime = DateTime.Now;
         private bool isNewValue = true;
 
         public static BitmapSource CopyIcon => ResourceManager.GetBitmapSource(Properties.Resources.editcopy, System.Drawing.Color.White);
@@ -1051,7 +1051,7 @@ namespace SNMPDiagWPF
 
         public Command ReadAllAndExportToFileCommand { get; }
 
-        public ICommand OpenMapToBrowser { get; }
+        public ICommand CopyCoordinatesCommand { get; }
 
         public OxyPlot.Wpf.Plot plot = new OxyPlot.Wpf.Plot();
         public OxyPlot.Wpf.Plot PPSplot = new OxyPlot.Wpf.Plot();
@@ -1091,7 +1091,7 @@ namespace SNMPDiagWPF
         /// </summary>
         private double _CurrentStatus = -1;
 
-        bool autoSaveLogChecked;
+        bool autoSaveQuarzLogChecked;
         bool autoSavePPSLogChecked;
         private bool enablePtpLogFlag;
         private bool _IsIndeterminate = true;
@@ -2062,7 +2062,6 @@ namespace SNMPDiagWPF
                     {
                         // A new reading that differs from the last plotted value closes the
                         // current period. The next period is timed from this moment.
-                        TimeSpan timeChange = t - lastChangeStatus;
                         newItemFlag = true;
                         lastChangeStatus = t;
                         OnPropertyChanged(nameof(StatusTimerLog));
@@ -2110,7 +2109,7 @@ namespace SNMPDiagWPF
                     StatusSim.Clear();
                     SimTimeBeforeChange.Clear();
                     // -1 makes the next SIM reading count as a switch.
-                    simIDtmp = -1;
+                    lastSimID = -1;
                     break;
                 case 12:
                     StatusPPSGraphs.Clear();
@@ -2122,8 +2121,8 @@ namespace SNMPDiagWPF
             };
             StatusTimerLog = new ObservableCollection<StatusGraph>();
             StatusPPSQuarzTable.Clear();
-            // Overwrites the 32 slots made by ResetGSMStatusCount; indexing needs all of them to
-            // exist.
+            // Overwrites the 32 slots made by CreateGSMStatusCountSlots; indexing needs all of them
+            // to exist.
             for (int i = 0; i < 32; i++)
             {
                 AllStatusCountTable[i] = new StatusCount(i, 0);
@@ -2158,7 +2157,7 @@ namespace SNMPDiagWPF
         /// Appends rather than replaces, so it must run only once. The constructor is its only
         /// caller.
         /// </summary>
-        private void ResetGSMStatusCount()
+        private void CreateGSMStatusCountSlots()
         {
             for (int i = 0; i < 32; i++)
             {
@@ -2173,14 +2172,14 @@ namespace SNMPDiagWPF
 
         /// <summary>
         /// SIM numbers are shown 1-based. The text records how long the previous SIM was active,
-        /// measured from simTimetmp, which starts at construction.
+        /// measured from lastSimChangeTime, which starts at construction.
         /// </summary>
         private void AddSimStatus(double simID)
         {
             dispather.Invoke(() => AddSimGraph(DateTimeAxis.ToDouble(DateTime.Now), simID + 1));
-            dispather.Invoke(() => SimTimeBeforeChange.Add($"SIM-{simID + 1} {DateTime.Now - simTimetmp}"));
-            simIDtmp = simID;
-            simTimetmp = DateTime.Now;
+            dispather.Invoke(() => SimTimeBeforeChange.Add($"SIM-{simID + 1} {DateTime.Now - lastSimChangeTime}"));
+            lastSimID = simID;
+            lastSimChangeTime = DateTime.Now;
         }
 
         /// <summary>
@@ -2296,7 +2295,7 @@ namespace SNMPDiagWPF
                 double.TryParse(GsmInfo.GsmSimSelect, out double simID);
                 dispather.Invoke(() =>
                 {
-                    if (simID != simIDtmp)
+                    if (simID != lastSimID)
                     {
                         AddSimStatus(simID);
                     }
@@ -2447,8 +2446,8 @@ namespace SNMPDiagWPF
             {
                 while (RunStatus && poolThread == Thread.CurrentThread && Application.Current != null)
                 {
-                    t = DateTime.Now;
-                    RefreshDevice(dispather, t);
+                    cycleStart = DateTime.Now;
+                    RefreshDevice(dispather, cycleStart);
                     // Paces the loop so that a whole cycle lasts about Delay ms. TimePoolDelaySub
                     // is Delay minus the last read time, so dly is 2·Delay − read. DelayCalc is
                     // therefore Delay − read when dly is positive, and zero otherwise. With Delay
@@ -2461,7 +2460,7 @@ namespace SNMPDiagWPF
                     Thread.Sleep(DelayCalcInt);
                     // Holds the full cycle time including the sleep, while TimePoolRecieve holds
                     // only the read part.
-                    TimePoolDelay = (int)(DateTime.Now - t).TotalMilliseconds;
+                    TimePoolDelay = (int)(DateTime.Now - cycleStart).TotalMilliseconds;
                 }
             }) { IsBackground = true };
             poolThread.Start();
@@ -2546,9 +2545,9 @@ namespace SNMPDiagWPF
             }
         }
 
-        private void ExportPpsCsvCommand(Dispatcher obj)
+        private void ExportPpsCsvCommand(Dispatcher d)
         {
-            ExportPpsCsv(obj);
+            ExportPpsCsv(d);
         }
 
         /// <summary>
@@ -2605,7 +2604,7 @@ namespace SNMPDiagWPF
         /// With autoSave, appends one row to the running PPS log. Without it, dumps the whole
         /// plotted PPS series to a new file.
         /// </summary>
-        private void ExportPpsCsv(Dispatcher obj, bool autoSave = false)
+        private void ExportPpsCsv(Dispatcher d, bool autoSave = false)
         {
             try
             {
@@ -2619,9 +2618,9 @@ namespace SNMPDiagWPF
                 // number. In the serial, '/' becomes '-' (serial "12/345" gives "12-345"), and "?"
                 // becomes "not-set-serial".
                 string timeStr = DateTimePpsTestStart.ToString("dd-MM-yyyy-HH-mm");
-                string nameStr = CommonInfo.SerialNumber.Replace('/', '-');
-                nameStr = nameStr.Equals("?") ? "not-set-serial" : nameStr;
-                var filename = "PPSCSV/" + timeStr + "-" + CommonInfo.Name + "-" + nameStr + "-ptpgnss.csv";
+                string serialStr = CommonInfo.SerialNumber.Replace('/', '-');
+                serialStr = serialStr.Equals("?") ? "not-set-serial" : serialStr;
+                var filename = "PPSCSV/" + timeStr + "-" + CommonInfo.Name + "-" + serialStr + "-ptpgnss.csv";
                 // The header is written only when the file is new. Its "Time" column has no ':',
                 // so ImportCSV_PPS skips it when reading the file back.
                 if (!File.Exists(filename) & autoSave)
@@ -2653,7 +2652,7 @@ namespace SNMPDiagWPF
                 {
                     // Named by serial and current minute, in the same date;time;value layout, so
                     // the file can be imported back.
-                    StreamWriter w = new StreamWriter("PPSCSV/" + nameStr.Trim('-') + "-" + DateTime.Now.ToString("ddMMyyyyHHmm") + ".csv");
+                    StreamWriter w = new StreamWriter("PPSCSV/" + serialStr.Trim('-') + "-" + DateTime.Now.ToString("ddMMyyyyHHmm") + ".csv");
                     for (int i = 0; i < StatusPPSGraphs.Count; i++)
                     {
                         var time = DateTimeAxis.ToDateTime(StatusPPSGraphs[i].X).ToString("dd.MM.yyyy HH:mm:ss.fff").Replace(' ', ';');
@@ -2672,7 +2671,7 @@ namespace SNMPDiagWPF
         /// Writes only in autosave mode. Each call appends one row (date;time;average second
         /// length;temperature) and no header.
         /// </summary>
-        private void ExportCSVQuarz(Dispatcher obj, bool autoSave = false)
+        private void ExportCSVQuarz(Dispatcher d, bool autoSave = false)
         {
             if (!autoSave)
                 return;
@@ -2684,9 +2683,9 @@ namespace SNMPDiagWPF
 
             // The file name carries the minute stamped when quartz autosave was last toggled.
             string timeStr = DateTimeQuarzTestStart.ToString("dd-MM-yyyy-HH-mm");
-            string nameStr = CommonInfo.SerialNumber.Replace('/', '-');
-            nameStr = nameStr.Equals("?") ? "not-set-serial" : nameStr;
-            StreamWriter wr = File.AppendText("PPSCSV_QUARZ/" + timeStr + "-" + CommonInfo.Name + "-" + nameStr + "-quarz.csv");
+            string serialStr = CommonInfo.SerialNumber.Replace('/', '-');
+            serialStr = serialStr.Equals("?") ? "not-set-serial" : serialStr;
+            StreamWriter wr = File.AppendText("PPSCSV_QUARZ/" + timeStr + "-" + CommonInfo.Name + "-" + serialStr + "-quarz.csv");
             // The decimal point is written as a comma. The importer reads this third column with
             // the comma as the decimal point, whatever the culture.
             wr.WriteLine(DateTime.Now.ToString("dd.MM.yyyy;HH:mm:ss.fff") + ";" +
@@ -2713,20 +2712,20 @@ namespace SNMPDiagWPF
             Task.Run(() => 
             {
                 d.Invoke(() => { StatusQuarzGraphs.Clear(); });
-                ObservableCollection<DataPoint> _temp = new ObservableCollection<DataPoint>();
+                ObservableCollection<DataPoint> points = new ObservableCollection<DataPoint>();
                 if (openFile.FileName.Length > 0)
                 {
                     try
                     {
-                        string[] temp = File.ReadAllLines(openFile.FileName);
-                        RecordCount = temp.Length;
-                        for (int i = 0; i < temp.Length; i++)
+                        string[] lines = File.ReadAllLines(openFile.FileName);
+                        RecordCount = lines.Length;
+                        for (int i = 0; i < lines.Length; i++)
                         {
-                            string[] data = temp[i].Split(';');
-                            _temp.Add(new DataPoint(i, double.Parse(data[2].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)));
+                            string[] data = lines[i].Split(';');
+                            points.Add(new DataPoint(i, double.Parse(data[2].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)));
                         }
-                        StatusQuarzGraphs = _temp;
-                        StatusGraphsTimeQuarzAbsMax = temp.Length;
+                        StatusQuarzGraphs = points;
+                        StatusGraphsTimeQuarzAbsMax = lines.Length;
                         OnPropertyChanged(nameof(StatusQuarzGraphs));
                     }
                     catch (Exception ex)
@@ -2851,9 +2850,9 @@ namespace SNMPDiagWPF
                                         "SendXDelayReqMsEth0;SendXDelayReqMsEth1;DelayRespCount;");
                     }
                 }
-                using (StreamWriter fs = new StreamWriter(new FileStream(LogFilename, FileMode.Append), System.Text.Encoding.Default))
+                using (StreamWriter wr = new StreamWriter(new FileStream(LogFilename, FileMode.Append), System.Text.Encoding.Default))
                 {
-                    fs.WriteLine(DateTime.Now.ToShortDateString() + ";" + DateTime.Now.ToString("H:mm:ss.fff") + ";" +
+                    wr.WriteLine(DateTime.Now.ToShortDateString() + ";" + DateTime.Now.ToString("H:mm:ss.fff") + ";" +
                         string.Format("{0};", EnmuADevice.enablePTP) +
                         string.Format("{0};", EnmuADevice.secondKSZ8463) +
                         string.Format("{0};", EnmuADevice.ptpSynh) +
@@ -2899,7 +2898,7 @@ namespace SNMPDiagWPF
                         string.Format("{0};", EnmuADevice.ptpSendxDelayReqMsEth1) +
                         string.Format("{0};", EnmuADevice.ptpDelayRespCount) +
                         string.Format("{0};", EnmuADevice.ptpDelayRespCount));
-                    fs.Close();
+                    wr.Close();
                 }
             }
             catch
@@ -2914,13 +2913,13 @@ namespace SNMPDiagWPF
         /// </summary>
         private void ExportTCPTableCSV()
         {
-            System.Windows.Forms.SaveFileDialog h = new System.Windows.Forms.SaveFileDialog();
-            h.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-            h.ShowDialog();
+            System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
+            saveDialog.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
+            saveDialog.ShowDialog();
 
             try
             {
-                using (StreamWriter wr = new StreamWriter(new FileStream(h.FileName, FileMode.Create), System.Text.Encoding.Default))
+                using (StreamWriter wr = new StreamWriter(new FileStream(saveDialog.FileName, FileMode.Create), System.Text.Encoding.Default))
                 {
                     wr.WriteLine("ID;Интерфейс;Протокол;Состояние;Тип;IP;Порт;Удал.IP;Удал.Порт;Кол - во подключений;Принято;Принято(сессия);Отправлено;Отправлено(сессия); ");
                     foreach (var item in Base.TcpSockets)
@@ -2955,13 +2954,13 @@ namespace SNMPDiagWPF
         /// </summary>
         private void ExportGsmCSV()
         {
-            System.Windows.Forms.SaveFileDialog h = new System.Windows.Forms.SaveFileDialog();
-            h.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-            h.ShowDialog();
+            System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
+            saveDialog.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
+            saveDialog.ShowDialog();
 
             try
             {
-                using (StreamWriter wr = new StreamWriter(new FileStream(h.FileName, FileMode.Create), System.Text.Encoding.Default))
+                using (StreamWriter wr = new StreamWriter(new FileStream(saveDialog.FileName, FileMode.Create), System.Text.Encoding.Default))
                 {
                     wr.WriteLine("№ симкарты;Время состояния;Состояние;");
                     foreach (var item in StatusGraphs)
