@@ -25,13 +25,13 @@ namespace SNMPDiagWPF
         /// <param name="columnSpan"> One cell column span will be used</param>
         public TableRow CreateHeaderRow(string description, double size, int columnSpan)
         {
-            TableRow r1 = new TableRow();
+            TableRow row = new TableRow();
 
-            TableCell cell1 = CreateCell(description, size);
-            cell1.ColumnSpan = columnSpan;
-            r1.Cells.Add(cell1);
+            TableCell cell = CreateCell(description, size);
+            cell.ColumnSpan = columnSpan;
+            row.Cells.Add(cell);
 
-            return r1;
+            return row;
         }
 
         /// <param name="description"> Column header string</param>
@@ -45,13 +45,13 @@ namespace SNMPDiagWPF
         /// <param name="property"> Column header description string</param>
         public TableRow CreateRow(string description, string property, double size)
         {
-            TableRow r1 = new TableRow();
+            TableRow row = new TableRow();
 
-            TableCell cell1 = CreateCell(description, size);
-            r1.Cells.Add(cell1);
-            cell1 = CreateCell(property, size);
-            r1.Cells.Add(cell1);
-            return r1;
+            TableCell cell = CreateCell(description, size);
+            row.Cells.Add(cell);
+            cell = CreateCell(property, size);
+            row.Cells.Add(cell);
+            return row;
         }
 
         public TableRow CreateRow(string description, string property)
@@ -78,8 +78,7 @@ namespace SNMPDiagWPF
         /// <param name="size"> Cell string size</param>
         public TableCell CreateCell(string property, double size, int columnSpan)
         {
-            Paragraph tableCell1Paragraph1 = CreateParagraph(property, size);
-            return CreateCell(tableCell1Paragraph1, columnSpan);
+            return CreateCell(CreateParagraph(property, size), columnSpan);
         }
 
         /// <param name="property"> Cell property string</param>

@@ -19,7 +19,7 @@ namespace SNMPDiagWPF
                 SnmpReport snmpReport = new SnmpReport();
                 snmpReport.Init(model);
                 snmpReport.Create();
-                SaveFileDialog sv = new SaveFileDialog
+                SaveFileDialog saveDialog = new SaveFileDialog
                 {
                     Filter = "RichTextFormat|*.rtf",
                     Title = "Save report",
@@ -27,8 +27,8 @@ namespace SNMPDiagWPF
                     AddExtension = true
                 };
                 // A cancelled dialog writes nothing.
-                if (sv.ShowDialog() != true) return;
-                snmpReport.SaveRtf(sv.FileName);
+                if (saveDialog.ShowDialog() != true) return;
+                snmpReport.SaveRtf(saveDialog.FileName);
             }
             catch (Exception ex)
             {

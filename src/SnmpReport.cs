@@ -9,7 +9,7 @@ namespace SNMPDiagWPF
     /// Builds the diagnostic report as a FlowDocument made of stacked Tables, with one or more
     /// tables per section. The intended order is construct, then Init, then Create. Init has to run
     /// before Create. Neither constructor creates ReportTable or the document, and the
-    /// parameterless one also leaves _viewModel null, while CreateInfoAboutDeviceTable reads both.
+    /// parameterless one also leaves _viewModel null, while CreateReport reads both.
     /// </summary>
     internal class SnmpReport : DeviceReport
     {
@@ -48,7 +48,7 @@ namespace SNMPDiagWPF
         }
 
         /// <summary>
-        /// Starts a fresh document that holds one empty table. CreateInfoAboutDeviceTable fills
+        /// Starts a fresh document that holds one empty table. CreateReport fills
         /// that table through the three-argument overload. Assigning a new Document drops whatever
         /// report was shown before. Calling Init before each Create therefore stops a second run
         /// from adding columns to the previous run's last table and appending a second report below
@@ -73,7 +73,7 @@ namespace SNMPDiagWPF
         /// </summary>
         public override void Create()
         {
-            CreateInfoAboutDeviceTable();
+            CreateReport();
         }
 
         /// <summary>
@@ -147,12 +147,12 @@ namespace SNMPDiagWPF
         }
 
         /// <summary>
-        /// Despite the name, builds the whole report: device information, memory and cycle times,
+        /// Builds the whole report: device information, memory and cycle times,
         /// time synchronization, and then one section per visible tab. Every value is read from
         /// CommonInfo, MemoryInfo, Base and the other sources at call time, so the report is a
         /// snapshot and does not follow later changes.
         /// </summary>
-        public void CreateInfoAboutDeviceTable()
+        public void CreateReport()
         {
             TableRowGroup currentRowGroup = new TableRowGroup();
 
@@ -259,20 +259,20 @@ namespace SNMPDiagWPF
             // Sections follow the order of ExportInformation.AllTabsItems, not the order of the
             // cases below. Each item is cast to TabItem, so anything else in that collection
             // throws InvalidCastException. Tabs whose Name matches no case produce nothing.
-            foreach (var item in ExportInformation.AllTabsItems)
+            foreach (TabItem tab in ExportInformation.AllTabsItems)
             {
                 // Both Hidden and Collapsed tabs are skipped. Only tabs that are Visible at report
                 // time are exported.
-                if (((TabItem)item).Visibility != Visibility.Visible)
+                if (tab.Visibility != Visibility.Visible)
                 {
                     continue;
                 }
 
-                var str = ((TabItem)item).Name;
+                var tabName = tab.Name;
                 // A switch on string compares ordinally and case-sensitively, so a renamed tab
                 // silently drops out of the report. Every break below leaves the switch only, and
                 // the loop carries on with the next tab.
-                switch (str)
+                switch (tabName)
                 {
                     // Here the new table is created before the title rows, so the titles span this
                     // table's own columns. (6, 15, 100) gives 615 plus a filler of 135, which is 8
@@ -859,18 +859,18 @@ namespace SNMPDiagWPF
                             currentRowGroup.Rows.Add(row);
 
                             // One row per profile. An empty profile table leaves only its header.
-                            foreach (var item1 in EnmuADevice.ptpProfileTable)
+                            foreach (var profile in EnmuADevice.ptpProfileTable)
                             {
                                 row = new TableRow();
-                                row.Cells.Add(CreateCell(item1.ptpProfileIndex.ToString()));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileEnable}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileVid}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileVlanCos}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileClockIdent}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileDomein}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileAnnonceInterv}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileLogDelayReqInterval}"));
-                                row.Cells.Add(CreateCell($"{item1.ptpProfileMac}"));
+                                row.Cells.Add(CreateCell(profile.ptpProfileIndex.ToString()));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileEnable}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileVid}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileVlanCos}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileClockIdent}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileDomein}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileAnnonceInterv}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileLogDelayReqInterval}"));
+                                row.Cells.Add(CreateCell($"{profile.ptpProfileMac}"));
 
                                 currentRowGroup.Rows.Add(row);
                             }
@@ -905,25 +905,25 @@ namespace SNMPDiagWPF
 
                             // One row per recorded time source. The sixteen cells line up with the
                             // sixteen header cells above.
-                            foreach (var item2 in EnmuADevice.ptpMastersTable)
+                            foreach (var master in EnmuADevice.ptpMastersTable)
                             {
                                 row = new TableRow();
-                                row.Cells.Add(CreateCell(item2.ptpMastersIndex.ToString()));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersPredIndex}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersNextIndex}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersAnnonceCounter}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersRxTime}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersRxPort}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersMAC}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersMask}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersUTCoffset}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersPortIdent}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersPriority1}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersClockQuality}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersPriority2}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersGrandmasterIdentity}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersStepsRemoved}"));
-                                row.Cells.Add(CreateCell($"{item2.ptpMastersFlagField}"));
+                                row.Cells.Add(CreateCell(master.ptpMastersIndex.ToString()));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersPredIndex}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersNextIndex}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersAnnonceCounter}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersRxTime}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersRxPort}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersMAC}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersMask}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersUTCoffset}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersPortIdent}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersPriority1}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersClockQuality}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersPriority2}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersGrandmasterIdentity}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersStepsRemoved}"));
+                                row.Cells.Add(CreateCell($"{master.ptpMastersFlagField}"));
                                 currentRowGroup.Rows.Add(row);
                             }
 
@@ -957,25 +957,25 @@ namespace SNMPDiagWPF
 
                             // One row per entry. The cells mirror the time-source columns field
                             // for field.
-                            foreach (var item3 in EnmuADevice.ptpNonQualifiedTable)
+                            foreach (var nonQualified in EnmuADevice.ptpNonQualifiedTable)
                             {
                                 row = new TableRow();
-                                row.Cells.Add(CreateCell(item3.ptpNonQualifiedIndex.ToString()));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedPredIndex}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedNextIndex}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedAnnonceCounter}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedRxTime}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedRxPort}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedMAC}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedMask}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedUTCoffset}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedPortIdent}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedPriority1}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedClockQuality}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedPriority2}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedGrandmasterIdentity}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedStepsRemoved}"));
-                                row.Cells.Add(CreateCell($"{item3.ptpNonQualifiedFlagField}"));
+                                row.Cells.Add(CreateCell(nonQualified.ptpNonQualifiedIndex.ToString()));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedPredIndex}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedNextIndex}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedAnnonceCounter}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedRxTime}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedRxPort}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedMAC}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedMask}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedUTCoffset}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedPortIdent}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedPriority1}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedClockQuality}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedPriority2}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedGrandmasterIdentity}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedStepsRemoved}"));
+                                row.Cells.Add(CreateCell($"{nonQualified.ptpNonQualifiedFlagField}"));
                                 currentRowGroup.Rows.Add(row);
                             }
 
@@ -994,12 +994,12 @@ namespace SNMPDiagWPF
                             row.Cells.Add(CreateCell("Send"));
                             currentRowGroup.Rows.Add(row);
 
-                            foreach (var item4 in EnmuADevice.ptpPdelReqTable)
+                            foreach (var pdelReq in EnmuADevice.ptpPdelReqTable)
                             {
                                 row = new TableRow();
-                                row.Cells.Add(CreateCell(item4.ptpPdelReqIndex.ToString()));
-                                row.Cells.Add(CreateCell($"{item4.ptpReceivePdelReq}"));
-                                row.Cells.Add(CreateCell($"{item4.ptpSendPdelReq}"));
+                                row.Cells.Add(CreateCell(pdelReq.ptpPdelReqIndex.ToString()));
+                                row.Cells.Add(CreateCell($"{pdelReq.ptpReceivePdelReq}"));
+                                row.Cells.Add(CreateCell($"{pdelReq.ptpSendPdelReq}"));
                                 currentRowGroup.Rows.Add(row);
                             }
 
@@ -1448,13 +1448,13 @@ namespace SNMPDiagWPF
 
                             // One row per entry. The address and index are rendered through
                             // ToString.
-                            foreach (var TcOprosd in Base.TcOprosaTable)
+                            foreach (var tcOprosa in Base.TcOprosaTable)
                             {
                                 row = new TableRow();
-                                row.Cells.Add(CreateCell(TcOprosd.TcOprIndex.ToString()));
-                                row.Cells.Add(CreateCell(TcOprosd.TcOprAdrRTU1.ToString()));
-                                row.Cells.Add(CreateCell(TcOprosd.TcOprParameterString));
-                                row.Cells.Add(CreateCell(TcOprosd.TcOprTime));
+                                row.Cells.Add(CreateCell(tcOprosa.TcOprIndex.ToString()));
+                                row.Cells.Add(CreateCell(tcOprosa.TcOprAdrRTU1.ToString()));
+                                row.Cells.Add(CreateCell(tcOprosa.TcOprParameterString));
+                                row.Cells.Add(CreateCell(tcOprosa.TcOprTime));
                                 currentRowGroup.Rows.Add(row);
                             }
 
@@ -1566,14 +1566,14 @@ namespace SNMPDiagWPF
                             row.Cells.Add(CreateCell("EcitStatDescrRus"));
                             currentRowGroup.Rows.Add(row);
 
-                            foreach (var z in Base.EcitStatValueTable)
+                            foreach (var stat in Base.EcitStatValueTable)
                             {
                                 row = new TableRow();
-                                row.Cells.Add(CreateCell(z.EcitStatIndex.ToString()));
-                                row.Cells.Add(CreateCell(z.EcitStatDescr));
-                                row.Cells.Add(CreateCell(z.ErrorEcitStatSV0.ToString()));
-                                row.Cells.Add(CreateCell(z.ErrorEcitStatSV1.ToString()));
-                                row.Cells.Add(CreateCell(z.EcitStatDescrRus));
+                                row.Cells.Add(CreateCell(stat.EcitStatIndex.ToString()));
+                                row.Cells.Add(CreateCell(stat.EcitStatDescr));
+                                row.Cells.Add(CreateCell(stat.ErrorEcitStatSV0.ToString()));
+                                row.Cells.Add(CreateCell(stat.ErrorEcitStatSV1.ToString()));
+                                row.Cells.Add(CreateCell(stat.EcitStatDescrRus));
                                 currentRowGroup.Rows.Add(row);
                             }
 
