@@ -28,19 +28,19 @@ namespace SNMPDiagWPF
         public static string MobileUptime { get => mobileUptime; set { mobileUptime = value; OnStaticPropertyChanged("MobileUptime"); } }
         static int mobileCSQ = 0;
         /// <summary>
-        /// The ASU text, its visibility and the level bar are computed from CSQ, so they are
+        /// The dBm text, its visibility and the level bar are computed from CSQ, so they are
         /// notified here as well.
         /// </summary>
-        public static int GsmMobileCSQ { get => mobileCSQ; set { mobileCSQ = value; OnStaticPropertyChanged("GsmMobileCSQ"); OnStaticPropertyChanged("GsmMobileASU"); OnStaticPropertyChanged("GsmMobileASUVisibility"); OnStaticPropertyChanged("GsmLevelBar"); } }
+        public static int GsmMobileCSQ { get => mobileCSQ; set { mobileCSQ = value; OnStaticPropertyChanged("GsmMobileCSQ"); OnStaticPropertyChanged("GsmMobileDbm"); OnStaticPropertyChanged("GsmMobileDbmVisibility"); OnStaticPropertyChanged("GsmLevelBar"); } }
         /// <summary>
         /// Converts to dBm as -113 + 2 × CSQ, so CSQ 20 gives "-73". CSQ 57 and above, including
         /// 99, gives zero or more and shows "n/a".
         /// </summary>
-        public static string GsmMobileASU => (-113 + GsmMobileCSQ * 2) < 0 ? (-113 + GsmMobileCSQ * 2).ToString() : "n/a";
+        public static string GsmMobileDbm => (-113 + GsmMobileCSQ * 2) < 0 ? (-113 + GsmMobileCSQ * 2).ToString() : "n/a";
         /// <summary>
         /// Hidden for 99 and for 0.
         /// </summary>
-        public static Visibility GsmMobileASUVisibility => GsmMobileCSQ == 99 || GsmMobileCSQ == 0 ? Visibility.Collapsed : Visibility.Visible;
+        public static Visibility GsmMobileDbmVisibility => GsmMobileCSQ == 99 || GsmMobileCSQ == 0 ? Visibility.Collapsed : Visibility.Visible;
         /// <summary>
         /// Indexes the level images with Parser.RSSItoASU of the same dBm value. That result must
         /// stay within GSMLVL.
