@@ -1574,20 +1574,20 @@ namespace SNMPDiagWPF
                 MemoryInfo.fastMemoryInUse = (int)val[0];
                 MemoryInfo.fastMemoryInUse /= 1024;
 
-                MemoryInfo.fastMemory = (int)val[1];
-                MemoryInfo.fastMemory /= 1024;
+                MemoryInfo.freeFastMemory = (int)val[1];
+                MemoryInfo.freeFastMemory /= 1024;
 
-                MemoryInfo.fastMemorySize = MemoryInfo.fastMemoryInUse + MemoryInfo.fastMemory;
+                MemoryInfo.fastMemorySize = MemoryInfo.fastMemoryInUse + MemoryInfo.freeFastMemory;
 
                 MemoryInfo.FastMemoryString = MemoryInfo.GetFastMemoryString();
 
                 MemoryInfo.slowMemoryInUse = (int)val[2];
                 MemoryInfo.slowMemoryInUse /= 1024;
 
-                MemoryInfo.slowMemory = (int)val[3];
-                MemoryInfo.slowMemory /= 1024;
+                MemoryInfo.freeSlowMemory = (int)val[3];
+                MemoryInfo.freeSlowMemory /= 1024;
 
-                MemoryInfo.slowMemorySize = MemoryInfo.slowMemoryInUse + MemoryInfo.slowMemory;
+                MemoryInfo.slowMemorySize = MemoryInfo.slowMemoryInUse + MemoryInfo.freeSlowMemory;
 
                 MemoryInfo.SlowMemoryString = MemoryInfo.GetSlowMemoryString();
             }

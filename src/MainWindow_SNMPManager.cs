@@ -17,8 +17,8 @@ namespace SNMPDiagWPF
 {
     public class MemoryInfo
     {
-        private static double _fastMemory;
-        private static double _slowMemory;
+        private static double _freeFastMemory;
+        private static double _freeSlowMemory;
 
         public static double slowMemorySize;
         public static double slowMemoryInUse;
@@ -41,29 +41,29 @@ namespace SNMPDiagWPF
                 StaticPropertyChanged(null, new PropertyChangedEventArgs(property_name));
         }
 
-        public static double fastMemory
+        public static double freeFastMemory
         {
             get
             {
-                return _fastMemory;
+                return _freeFastMemory;
             }
             set
             {
-                _fastMemory = value;
-                OnStaticPropertyChanged("fastMemory");
+                _freeFastMemory = value;
+                OnStaticPropertyChanged("freeFastMemory");
             }
         }
 
-        public static double slowMemory
+        public static double freeSlowMemory
         {
             get
             {
-                return _slowMemory;
+                return _freeSlowMemory;
             }
             set
             {
-                _slowMemory = value;
-                OnStaticPropertyChanged("slowMemory");
+                _freeSlowMemory = value;
+                OnStaticPropertyChanged("freeSlowMemory");
             }
         }
 
@@ -307,17 +307,17 @@ namespace SNMPDiagWPF
             return val;
         }
 
-        public static int RSSItoASU(int level)
+        public static int RSSItoASU(int dbm)
         {
-            // Each band of dBm values maps to one level from 1 to 4. Any level outside these
+            // Each band of dBm values maps to one level from 1 to 4. Any value outside these
             // ranges, including 0 and above, returns 0.
-            if ((level >= -109) && (level <= -95))
+            if ((dbm >= -109) && (dbm <= -95))
                 return 1;
-            else if ((level >= -93) && (level <= -85))
+            else if ((dbm >= -93) && (dbm <= -85))
                 return 2;
-            else if ((level >= -83) && (level <= -75))
+            else if ((dbm >= -83) && (dbm <= -75))
                 return 3;
-            else if ((level >= -73) && (level < 0))
+            else if ((dbm >= -73) && (dbm < 0))
                 return 4;
             else
                 return 0;
@@ -374,12 +374,12 @@ namespace SNMPDiagWPF
                 // Split() with no arguments splits on any whitespace. Only a string of exactly 7
                 // tokens is used, and its fifth token is read as seconds: 3661 is shown as
                 // "01:01:01". If that token does not parse, the previous time is kept.
-                var dataString = diag103Synch.Split();
+                var tokens = diag103Synch.Split();
                 var parseDayTime = 0.0;
 
-                if (dataString.Length == 7)
+                if (tokens.Length == 7)
                 {
-                    if (double.TryParse(dataString[4], out parseDayTime))
+                    if (double.TryParse(tokens[4], out parseDayTime))
                         DiagSynh103Time = TimeSpan.FromSeconds(parseDayTime).ToString();
                 }
                 else
@@ -402,12 +402,12 @@ namespace SNMPDiagWPF
                 diagNTPSynch = value;
                 // Here a string of exactly 6 tokens is needed, and its fourth token is read as
                 // seconds. Any other token count shows "n/a".
-                var dataString = diagNTPSynch.Split();
+                var tokens = diagNTPSynch.Split();
                 var parseDayTime = 0.0;
 
-                if (dataString.Length == 6)
+                if (tokens.Length == 6)
                 {
-                    if (double.TryParse(dataString[3], out parseDayTime))
+                    if (double.TryParse(tokens[3], out parseDayTime))
                         DiagSynhNtpTime = TimeSpan.FromSeconds(parseDayTime).ToString();
                 }
                 else
@@ -969,14 +969,14 @@ namespace SNMPDiagWPF
                 e.Handled = true;
             }
         }
-        int v;
+        int parsedValue;
         private void TimeOutText_LostFocus(object sender, RoutedEventArgs e)
         {
             // Values below 100 are raised to 100 when the box loses focus. Non-numeric text is
             // left as it is.
-            if (int.TryParse(TimeOutText.Text, out v))
+            if (int.TryParse(TimeOutText.Text, out parsedValue))
             {
-                if (v < 100)
+                if (parsedValue < 100)
                     TimeOutText.Text = "100";
             }
         }
@@ -984,9 +984,9 @@ namespace SNMPDiagWPF
 
         private void DelayText_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (int.TryParse(DelayText.Text, out v))
+            if (int.TryParse(DelayText.Text, out parsedValue))
             {
-                if (v < 100)
+                if (parsedValue < 100)
                     DelayText.Text = "100";
             }
         }
