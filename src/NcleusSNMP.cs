@@ -107,24 +107,24 @@ namespace SNMPDiagWPF
     public static class Validater
     {
         /// <summary>
-        /// Picks the value to display: src when it has non-empty text, otherwise obj, otherwise
-        /// "n/a". A bool src never counts, so obj wins. Examples: ("x", 5) gives "x"; ("", 5) gives
-        /// 5; (null, null) gives "n/a"; (true, 5) gives 5.
+        /// Picks the value to display: src when it has non-empty text, otherwise fallback,
+        /// otherwise "n/a". A bool src never counts, so fallback wins. Examples: ("x", 5) gives
+        /// "x"; ("", 5) gives 5; (null, null) gives "n/a"; (true, 5) gives 5.
         /// </summary>
-        public static object ValidateObject(this object src, object obj)
+        public static object ValidateObject(this object src, object fallback)
         {
             try
             {
                 if (src is bool)
                 {
-                    return obj;
+                    return fallback;
                 }
-                return src == null || src.ToString().Equals(string.Empty) ? obj == null ? "n/a" : obj : src;
+                return src == null || src.ToString().Equals(string.Empty) ? fallback == null ? "n/a" : fallback : src;
             }
             catch (Exception)
             {
-                // Reached when src.ToString throws; obj is returned as the fallback, even if null.
-                return obj;
+                // Reached when src.ToString throws; fallback is returned, even if null.
+                return fallback;
             }
         }
     }
@@ -482,9 +482,9 @@ namespace SNMPDiagWPF
         public static double AverageLengthSecondDouble
         {
             // Splits on '.' and reads the part after the first dot as a whole count of millionths:
-            // "1.000250" gives 1 + 250/1000000 = 1.00025. The string needs a '.', or array[1]
+            // "1.000250" gives 1 + 250/1000000 = 1.00025. The string needs a '.', or parts[1]
             // throws. double.Parse uses the current culture.
-            get { string[] array = AverageLengthSecond.Split('.'); double first = double.Parse(array[0]); double second = double.Parse(array[1]); double value = (first + (second / 1000000)); return value; }
+            get { string[] parts = AverageLengthSecond.Split('.'); double wholeSeconds = double.Parse(parts[0]); double millionths = double.Parse(parts[1]); return wholeSeconds + millionths / 1000000; }
         }
 
         #endregion //AverageLengthSecond
