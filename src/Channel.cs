@@ -253,16 +253,16 @@ namespace SNMPDiagWPF
         {
             // Reads DiagChannelArray[0]. "eth-0/1" becomes "LAN-1/1" when CommonInfo.DevId is not
             // 8 and "LAN-0/1" when it is 8. "rs485" becomes "RS-485".
-            string[] tmparr1 = DiagChannelArray[0].Trim(' ').Split('/');
-            string[] tmparr2 = tmparr1[0].Split('-');
-            if (tmparr2.Length >= 2 && tmparr2[0].Contains("eth"))
+            string[] slashParts = DiagChannelArray[0].Trim(' ').Split('/');
+            string[] dashParts = slashParts[0].Split('-');
+            if (dashParts.Length >= 2 && dashParts[0].Contains("eth"))
             {
-                tmparr2[0] = tmparr2[0].Replace("eth", "LAN");
+                dashParts[0] = dashParts[0].Replace("eth", "LAN");
                 // The text after '-' must be an integer, or int.Parse throws.
-                tmparr2[1] = (int.Parse(tmparr2[1]) + (CommonInfo.DevId == (int)DeviceID.enmuD ? 0 : 1)).ToString();
+                dashParts[1] = (int.Parse(dashParts[1]) + (CommonInfo.DevId == (int)DeviceID.enmuD ? 0 : 1)).ToString();
             }
 
-            return ((tmparr2.Length > 1 ? tmparr2[0] + "-" + tmparr2[1] : tmparr2[0]) + (tmparr1.Length > 1 ? ("/" + tmparr1[tmparr1.Length - 1]) : "")).Replace("rs", "rs-").ToUpper();
+            return ((dashParts.Length > 1 ? dashParts[0] + "-" + dashParts[1] : dashParts[0]) + (slashParts.Length > 1 ? ("/" + slashParts[slashParts.Length - 1]) : "")).Replace("rs", "rs-").ToUpper();
         }
 
         /// <summary>
@@ -271,18 +271,18 @@ namespace SNMPDiagWPF
         /// </summary>
         public string ParseInterface(string itr, int DevId)
         {
-            string[] tmparr1 = DiagChannelArray[0].Trim(' ').Split('/');
-            string[] tmparr2 = tmparr1[0].Split('-');
-            if (tmparr2.Length >= 2 && tmparr2[0].Contains("eth"))
+            string[] slashParts = DiagChannelArray[0].Trim(' ').Split('/');
+            string[] dashParts = slashParts[0].Split('-');
+            if (dashParts.Length >= 2 && dashParts[0].Contains("eth"))
             {
-                tmparr2[0] = tmparr2[0].Replace("eth", "LAN");
+                dashParts[0] = dashParts[0].Replace("eth", "LAN");
                 // The text after '-' must be an integer, or int.Parse throws.
-                tmparr2[1] = int.Parse(tmparr2[1]).ToString();
+                dashParts[1] = int.Parse(dashParts[1]).ToString();
             }
 
-            return (tmparr2.Length > 1
-                  ? tmparr2[0] + "-" + tmparr2[1] + (tmparr1.Length > 1 ? "/" + tmparr1[tmparr1.Length - 1] : "")
-                  : tmparr2[0]).Replace("rs", "rs-").ToUpper();
+            return (dashParts.Length > 1
+                  ? dashParts[0] + "-" + dashParts[1] + (slashParts.Length > 1 ? "/" + slashParts[slashParts.Length - 1] : "")
+                  : dashParts[0]).Replace("rs", "rs-").ToUpper();
         }
 
         public override string ToString()

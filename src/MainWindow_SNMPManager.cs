@@ -774,21 +774,20 @@ namespace SNMPDiagWPF
                 // Any exception, such as a non-numeric part after "eth-", makes the result an
                 // empty string. This call also sets TCPProtocol to "-", as the interface text
                 // names no protocol.
-                var itr_arr = itr.Trim(' ').Split('/');
-                var itr_arr1 = itr_arr[0].Split('-');
-                if (itr_arr1.Length >= 2)
+                var slashParts = itr.Trim(' ').Split('/');
+                var dashParts = slashParts[0].Split('-');
+                if (dashParts.Length >= 2)
                 {
-                    if (itr_arr1[0].Contains("eth"))
+                    if (dashParts[0].Contains("eth"))
                     {
-                        itr_arr1[0] = itr_arr1[0].Replace("eth", "lan");
-                        itr_arr1[1] = int.Parse(itr_arr1[1]).ToString();
+                        dashParts[0] = dashParts[0].Replace("eth", "lan");
+                        dashParts[1] = int.Parse(dashParts[1]).ToString();
                     }
 
                 }
-                var result = itr_arr1.Length > 1 ? (itr_arr1[0] + "-" + itr_arr1[1] + (itr_arr.Length > 1 ? "/" + itr_arr[itr_arr.Length - 1] : string.Empty)) : itr_arr1[0];
-                var returnStr = result.ToUpper();
+                var result = dashParts.Length > 1 ? (dashParts[0] + "-" + dashParts[1] + (slashParts.Length > 1 ? "/" + slashParts[slashParts.Length - 1] : string.Empty)) : dashParts[0];
                 TCPProtocol = "-";
-                return returnStr.ToUpper();
+                return result.ToUpper();
 
             }
             catch (Exception)
