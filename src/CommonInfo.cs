@@ -19,7 +19,7 @@ namespace SNMPDiagWPF
         static string upOfTime = string.Empty;
         static string contacts = string.Empty;
         static string location = string.Empty;
-        static string hardware = string.Empty;
+        static string hardwareShort = string.Empty;
         static string _NetBiosName = string.Empty;
         static string services = string.Empty;
         static string objectId = string.Empty;
@@ -101,7 +101,7 @@ namespace SNMPDiagWPF
         /// <summary>
         /// "?" and "n/a" map back to uint.MaxValue.
         /// </summary>
-        public static uint SerialNumberUint { get => uint.TryParse(SerialNumber, out uint curr) ? curr : uint.MaxValue; }
+        public static uint SerialNumberUint { get => uint.TryParse(SerialNumber, out uint serial) ? serial : uint.MaxValue; }
         /// <summary>
         /// Description, Contacts, Services and ObjectId raise no change notification.
         /// </summary>
@@ -113,7 +113,7 @@ namespace SNMPDiagWPF
 
         public static int InterfaceCount { get; set; }
         public static string Hardware => NameSplitDevice != null && NameSplitDevice.Length >= 2 ? NameSplitDevice[NameSplitDevice.Length - 1] : "n/a";
-        public static string HardwareShort { get => hardware; set { hardware = value; onproperty_changed("HardwareShort"); } }
+        public static string HardwareShort { get => hardwareShort; set { hardwareShort = value; onproperty_changed("HardwareShort"); } }
         public static string GetHardwareShort => Hardware.Remove(0, Hardware.IndexOf('.') + 1);
         public static string NetBiosName { get => _NetBiosName?.Trim(); set => _NetBiosName = value; }
         public static string FullName => Name + " " + SerialNumber + " " + NetBiosName;

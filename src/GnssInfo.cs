@@ -59,7 +59,7 @@ namespace SNMPDiagWPF
         /// places, so "36.456 C" shows "36.46 ºC". A non-numeric first token throws.
         /// </summary>
         public static string GpsStatusTemperature => gpsStatusTemperature != null
-                                  ? (Math.Round(float.Parse(gpsStatusTemperature.Split()[0], NumberStyles.Float, CultureInfo.InvariantCulture), 2) + " ºC").ToString() : "n/a";
+                                  ? Math.Round(float.Parse(gpsStatusTemperature.Split()[0], NumberStyles.Float, CultureInfo.InvariantCulture), 2) + " ºC" : "n/a";
         /// <summary>
         /// Notifies under the formatted property's name, so the display refreshes when the raw
         /// value changes.
@@ -71,8 +71,8 @@ namespace SNMPDiagWPF
             {
                 // Reads the first token with the invariant culture, as the display above does.
                 // Null or unparseable text gives 0.
-                if (!double.TryParse(GpsStatusTemperatureValue?.Split()[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double resul)) resul = 0;
-                return resul;
+                if (!double.TryParse(GpsStatusTemperatureValue?.Split()[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double result)) result = 0;
+                return result;
             }
         }
         public static string GpsDecodingStatus { get => gpsDecodingStatus; set { gpsDecodingStatus = value; OnStaticPropertyChanged("GpsDecodingStatus"); } }
