@@ -64,9 +64,9 @@ namespace SNMPDiagWPF
 
             ResetCommandWithPass = new Command(ResetDevicePass);
 
-            ResetGSMGraphDataCommand = new Command(() => { ResetGraphData(); });
+            ResetGraphDataCommand = new Command(() => { ResetGraphData(); });
 
-            ResetGSMGraphViewCommand = new Command(() => { ResetGSMViewGraph(); });
+            ResetGraphViewCommand = new Command(() => { ResetGraphView(); });
 
             MainSettingView = new Command(() => MainSettingViewShow());
 
@@ -1027,8 +1027,8 @@ namespace SNMPDiagWPF
         public AsyncCommand suggestDevice { get; }
         public ICommand ResetCommandWithPass { get; }
 
-        public ICommand ResetGSMGraphDataCommand { get; }
-        public ICommand ResetGSMGraphViewCommand { get; }
+        public ICommand ResetGraphDataCommand { get; }
+        public ICommand ResetGraphViewCommand { get; }
         public ICommand MainSettingView { get; }
 
         public AsyncCommand ExportCSVCommand { get; }
@@ -1927,7 +1927,7 @@ namespace SNMPDiagWPF
         /// <summary>
         /// Runs on a worker task. The tab name is read through the dispatcher because
         /// Base.CurrentTab is UI state. Both graphs reassign the shared plot field. Whichever ran
-        /// last is the one that later InvalidatePlot calls and ResetGSMViewGraph act on through
+        /// last is the one that later InvalidatePlot calls and ResetGraphView act on through
         /// plot.
         /// </summary>
         private async void PaintGraph(Object sender,EventArgs e)
@@ -2137,7 +2137,7 @@ namespace SNMPDiagWPF
             OnPropertyChanged(nameof(EncsBkv.LostIndexCountMax));
         }
 
-        public void ResetGSMViewGraph()
+        public void ResetGraphView()
         {
             PPSplot?.ZoomAllAxes(0);
             PPSplot?.ZoomAllAxes(1);
