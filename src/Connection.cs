@@ -620,7 +620,7 @@ namespace SNMPDiagWPF
         }
 
         //Выполняет функцию GET запроса
-        public List<SnmpPacketResponse> get(string request,
+        public List<SnmpPacketResponse> Get(string request,
             Oid[] oids)
         {
             isError = false;
@@ -666,7 +666,7 @@ namespace SNMPDiagWPF
         {
             try
             {
-                return Decode(@get(request, oids));
+                return Decode(Get(request, oids));
             }
             catch (SocketException se)
             {
