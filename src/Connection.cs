@@ -586,13 +586,13 @@ namespace SNMPDiagWPF
             #region Определение полной длины ответа (пакета) агента snmp
             // Total length from the outer SEQUENCE header. Long form 0x82 0x01 0x2C gives increase
             // 300 and headerLength 4, so 304 bytes. Short form 0x2A gives 42 + 2 = 44.
-            if (reply[1] >= 128)                            //если длина кадра snmp агента >127 байт
+            if (reply[1] >= 128)                                    //если длина кадра snmp агента >127 байт
             {
-                headerLength = reply[1] - 128 + 2;               //определяем смещение
+                headerLength = reply[1] - 128 + 2;                  //определяем смещение
                 int iterationCount = 2;
                 while (iterationCount < headerLength)
                 {
-                    increase += reply[iterationCount];      //накапливаем длину из байтов заголовка
+                    increase += reply[iterationCount];              //накапливаем длину из байтов заголовка
 
                     iterationCount++;                               //cчётчик итераций ++
                     //проверка на кол- во итераций
